@@ -359,6 +359,14 @@ namespace Zenvitor.AirPlayer
             return CommUtilities.Ini.Get("Main", "MainWindowHandle", 0);
         }
 
+        /// <summary>
+        /// A second start reads it (GetMainWindowHandle) to show this window.
+        /// </summary>
+        public static void SetMainWindowHandle(int handle)
+        {
+            CommUtilities.Ini.Write("Main", "MainWindowHandle", handle);
+        }
+
         private static void CheckAndSetValue<T>(ref T field, T value, string propertyName) where T : IEquatable<T>
         {
             if (!field.Equals(value))

@@ -272,6 +272,7 @@ namespace Zenvitor.AirPlayer
             {
                 CheckUpdate(false);
             }
+            AppConfig.SetMainWindowHandle(Handle.ToInt32());
             mainToolFrom.Show();
             mainStatusForm.Show();
             StartAirPlay();
@@ -293,6 +294,25 @@ namespace Zenvitor.AirPlayer
                 return;
             }
             base.WndProc(ref m);
+        }
+
+        /// <summary>
+        /// A second start sends SHOW_MAIN_WINDOW: the window is restored and activated.
+        /// </summary>
+        private void OnWmCopyDataMsg(ref Message m)
+        {
+            CopyDataStruct cds = (CopyDataStruct)m.GetLParam(typeof(CopyDataStruct));
+            string args = System.Runtime.InteropServices.Marshal.PtrToStringUni(cds.lpData);
+            Logger.InfoFormat("Copy data received: {0}.", args);
+            if (args == "SHOW_MAIN_WINDOW")
+            {
+                if (WindowState == FormWindowState.Minimized)
+                {
+                    WindowState = FormWindowState.Normal;
+                }
+                Show();
+                Activate();
+            }
         }
 
         /// <summary>

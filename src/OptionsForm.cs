@@ -567,9 +567,9 @@ namespace Zenvitor.AirPlayer
             // btnCancel
             // 
             btnCancel.AutoSize = true;
-            btnCancel.BackColorTheme = Controls.ImageButtonEx.EnumBackColorTheme.LightGray;
+            btnCancel.BackColorTheme = Zenvitor.AirPlayer.Controls.ImageButtonEx.EnumBackColorTheme.LightGray;
             btnCancel.DialogResult = DialogResult.Cancel;
-            btnCancel.ForeColorTheme = Controls.ImageButtonEx.EnumForeColorTheme.Dark;
+            btnCancel.ForeColorTheme = Zenvitor.AirPlayer.Controls.ImageButtonEx.EnumForeColorTheme.Dark;
             btnCancel.Icon = null;
             btnCancel.Location = new Point(380, 6);
             btnCancel.Name = "btnCancel";
@@ -581,7 +581,7 @@ namespace Zenvitor.AirPlayer
             // btnOk
             // 
             btnOk.AutoSize = true;
-            btnOk.BackColorTheme = Controls.ImageButtonEx.EnumBackColorTheme.Black;
+            btnOk.BackColorTheme = Zenvitor.AirPlayer.Controls.ImageButtonEx.EnumBackColorTheme.Black;
             btnOk.Icon = null;
             btnOk.Location = new Point(290, 6);
             btnOk.Name = "btnOk";

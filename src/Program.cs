@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using Zenvitor.CommUtilities;
 using Zenvitor.Utils.Record;
 using System.Threading;
-using Zenvitor.AirPlayer.Helper;
 using System.Threading.Tasks;
 using Zenvitor.CommUtilities.License;
 

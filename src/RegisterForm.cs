@@ -6,7 +6,6 @@ using System.Net.Sockets;
 using System.Windows.Forms;
 using Zenvitor.AirPlayer.Controls;
 using Zenvitor.CommUtilities;
-using Zenvitor.AppUtils;
 
 namespace Zenvitor.AirPlayer
 {

@@ -39,6 +39,81 @@ namespace Zenvitor.AirPlayer
 
 			return true;
 		}
+
+		/// <summary>
+		/// BLENDFUNCTION.BlendOp：源图叠加到目标上
+		/// </summary>
+		public const byte AC_SRC_OVER = 0x00;
+
+		/// <summary>
+		/// BLENDFUNCTION.AlphaFormat：源图带逐像素 alpha
+		/// </summary>
+		public const byte AC_SRC_ALPHA = 0x01;
+
+		/// <summary>
+		/// UpdateLayeredWindow 标志：按 BLENDFUNCTION 混合
+		/// </summary>
+		public const int ULW_ALPHA = 0x00000002;
+
+		[StructLayout(LayoutKind.Sequential)]
+		public struct Point
+		{
+			public int x;
+			public int y;
+
+			public Point(int x, int y)
+			{
+				this.x = x;
+				this.y = y;
+			}
+		}
+
+		[StructLayout(LayoutKind.Sequential)]
+		public struct Size
+		{
+			public int cx;
+			public int cy;
+
+			public Size(int cx, int cy)
+			{
+				this.cx = cx;
+				this.cy = cy;
+			}
+		}
+
+		[StructLayout(LayoutKind.Sequential, Pack = 1)]
+		public struct BLENDFUNCTION
+		{
+			public byte BlendOp;
+			public byte BlendFlags;
+			public byte SourceConstantAlpha;
+			public byte AlphaFormat;
+		}
+
+		[DllImport("user32", ExactSpelling = true, SetLastError = true)]
+		public static extern IntPtr GetDC(IntPtr hWnd);
+
+		[DllImport("user32", ExactSpelling = true)]
+		public static extern int ReleaseDC(IntPtr hWnd, IntPtr hDC);
+
+		[DllImport("gdi32", ExactSpelling = true, SetLastError = true)]
+		public static extern IntPtr CreateCompatibleDC(IntPtr hDC);
+
+		[DllImport("gdi32", ExactSpelling = true)]
+		public static extern IntPtr SelectObject(IntPtr hDC, IntPtr hObject);
+
+		[DllImport("gdi32", ExactSpelling = true, SetLastError = true)]
+		public static extern bool DeleteObject(IntPtr hObject);
+
+		[DllImport("gdi32", ExactSpelling = true, SetLastError = true)]
+		public static extern bool DeleteDC(IntPtr hdc);
+
+		/// <summary>
+		/// 用带 alpha 的位图更新分层窗口的位置、大小和外观
+		/// </summary>
+		[DllImport("user32", ExactSpelling = true, SetLastError = true)]
+		public static extern bool UpdateLayeredWindow(IntPtr hwnd, IntPtr hdcDst, ref Point pptDst, ref Size psize,
+			IntPtr hdcSrc, ref Point pptSrc, int crKey, ref BLENDFUNCTION pblend, int dwFlags);
 	}
 
 	public abstract class SafeDCHandle : SafeHandleZeroOrMinusOneIsInvalid
