@@ -1300,7 +1300,7 @@ namespace Zenvitor.AirPlayer
         /// </summary>
         private void OnPlayingChanged()
         {
-            if (RecordHelper.Recording && !Playing)
+            if (RecordHelper.Recording && Playing)
             {
                 StopRec(false);
             }
