@@ -203,7 +203,13 @@ namespace Zenvitor.Utils.Record
                 };
                 s.Proc = new Process { StartInfo = psi };
                 s.Proc.OutputDataReceived += (x, e) => { };
-                s.Proc.ErrorDataReceived += (x, e) => { if (!string.IsNullOrEmpty(e.Data)) Config.Log("ffmpeg: {0}", e.Data); };
+                s.Proc.ErrorDataReceived += (x, e) =>
+                {
+                    if (string.IsNullOrEmpty(e.Data)) return;
+                    Config.Log("ffmpeg: {0}", e.Data);
+                    // A drive that fills up, also one DriveInfo cannot see (Mono lists no tmpfs).
+                    if (e.Data.Contains("No space left on device")) s.LowSpace = true;
+                };
                 s.Proc.Start();
                 s.Clock = Stopwatch.StartNew();
                 s.Proc.BeginOutputReadLine();
