@@ -47,8 +47,7 @@ namespace Zenvitor.AirPlayer
 
             LinkLabel lnkHome = new LinkLabel();
             lnkHome.Text = Urls.HomePage;
-            lnkHome.TextAlign = ContentAlignment.MiddleCenter;
-            lnkHome.Bounds = new Rectangle(margin, lblVersion.Bottom, width, DpiHelper.GetScaledValue(24, ScaleXY.Y));
+            lnkHome.AutoSize = true; // Mono draws a centred LinkLabel's text away from its link area
             lnkHome.LinkClicked += (s, e) => FileManager.OpenUrl(Urls.HomePage);
 
             ImageButtonEx btnOK = new ImageButtonEx();
@@ -58,6 +57,7 @@ namespace Zenvitor.AirPlayer
             btnOK.Location = new Point((ClientSize.Width - btnOK.Width) / 2, ClientSize.Height - margin - btnOK.Height);
 
             Controls.AddRange(new Control[] { picLogo, lblName, lblVersion, lnkHome, btnOK });
+            lnkHome.Location = new Point((ClientSize.Width - lnkHome.PreferredWidth) / 2, lblVersion.Bottom + DpiHelper.GetScaledValue(4, ScaleXY.Y));
             AcceptButton = CancelButton = btnOK;
         }
     }
