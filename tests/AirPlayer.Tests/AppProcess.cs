@@ -30,13 +30,13 @@ namespace Zenvitor.AirPlayer.Tests
             }
         }
 
-        public AppProcess(string extraArgs = "", Action<ProcessStartInfo> setup = null)
+        public AppProcess(string extraArgs = "", Action<ProcessStartInfo> setup = null, int port = 0)
         {
             Root = Path.Combine(Path.GetTempPath(), "airplayer-test-" + Guid.NewGuid().ToString("N"));
             AppFolder = Path.Combine(Root, "app");
             OutFolder = Path.Combine(Root, "out");
             Directory.CreateDirectory(AppFolder);
-            Port = Interlocked.Increment(ref nextPort);
+            Port = port != 0 ? port : Interlocked.Increment(ref nextPort);
             ProcessStartInfo psi = new ProcessStartInfo("mono", string.Format("Zenvitor.AirPlayer.exe -appFolder \"{0}\" -outFolder \"{1}\" {2}", AppFolder, OutFolder, extraArgs));
             psi.WorkingDirectory = AppDir;
             psi.UseShellExecute = false;
