@@ -171,8 +171,8 @@ namespace Zenvitor.AirPlayer.Tests
                     string button = n == 0 ? "btnCancel_Click" : "btnOk_Click";
                     WhenShown<OptionsForm>(form =>
                     {
-                        CheckBox confirm = Field<CheckBox>(form, "chkConfirmOnClose");
-                        ComboBox quality = Field<ComboBox>(form, "cboViewQuality");
+                        CheckBox confirm = Ui.Field<CheckBox>(form, "chkConfirmOnClose");
+                        ComboBox quality = Ui.Field<ComboBox>(form, "cboViewQuality");
                         shown[n] = confirm.Checked && quality.SelectedIndex == 1;
                         confirm.Checked = false;
                         quality.SelectedIndex = 2;
@@ -282,11 +282,6 @@ namespace Zenvitor.AirPlayer.Tests
                 string[] files = Directory.GetFiles(Directory.GetDirectories(Path.Combine(data, "Feedback")).Single()).Select(Path.GetFileName).OrderBy(f => f, StringComparer.Ordinal).ToArray();
                 Assert.Equal(new[] { "Zenvitor.AirPlayer.Svr.log", "Zenvitor.AirPlayer.log", "Zenvitor.CommUtilities.log", "Zenvitor.Utils.Record.log" }, files);
             }
-        }
-
-        private static T Field<T>(object owner, string name)
-        {
-            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
         }
 
         /// <summary>Runs the action on the form of that type once it is shown (in the modal loop).</summary>
