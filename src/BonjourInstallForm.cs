@@ -24,6 +24,7 @@ namespace Zenvitor.AirPlayer
         {
             Text = App.Name;
             ShowTitle = true;
+            StartPosition = FormStartPosition.CenterParent;
             ClientSize = DpiHelper.GetScaledSize(420, 170);
             int margin = DpiHelper.GetScaledValue(20, ScaleXY.X);
             int width = ClientSize.Width - 2 * margin;

@@ -20,7 +20,11 @@ namespace Zenvitor.AirPlayer
                 {
                     Process.Start(url);
                 }
-                catch { }
+                catch (Exception ex)
+                {
+                    // Under Mono a folder or web address has no shell to open it: it is logged.
+                    Logger.WarnFormat("Failed to open {0}, {1}.", url, ex.Message);
+                }
             }
         }
 

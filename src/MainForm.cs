@@ -490,9 +490,10 @@ namespace Zenvitor.AirPlayer
         }
 
         /// <summary>
-        /// Saves picView's window image as a BMP at the path from ScreenshotHelper. A null image
-        /// saves nothing, and save errors are logged rather than shown. The folder opens afterwards
-        /// only when RecOpenFolderOnFinish is set.
+        /// Saves picView's window image at the path from ScreenshotHelper, in the format its
+        /// extension names (AppConfig.OutputImageFileFormat). A null image saves nothing, and save
+        /// errors are logged rather than shown. The folder opens afterwards only when
+        /// RecOpenFolderOnFinish is set.
         /// </summary>
         private void OnBtnScreenshotClick()
         {
@@ -507,7 +508,8 @@ namespace Zenvitor.AirPlayer
                 {
                     try
                     {
-                        bmp.Save(filePath, ImageFormat.Bmp);
+                        bmp.Save(filePath, ScreenshotHelper.GetOutputImageFormat());
+                        Logger.InfoFormat("Screenshot saved: {0}.", filePath);
                         if (AppConfig.RecOpenFolderOnFinish)
                         {
                             FileDirectoryHelper.OpenDirectory(AppConfig.OutputAutoSaveDir, filePath);
@@ -1705,13 +1707,18 @@ namespace Zenvitor.AirPlayer
         /// The bars are separate forms placed in screen coordinates. A 48 px scaled toolbar covers
         /// the top of pnlContent and a 28 px scaled status bar covers its bottom. Moves and resizes
         /// call this so they keep tracking.
+        /// The form has no border, so its client area starts at Location: the screen position is
+        /// taken from Location rather than PointToScreen, because Mono raises LocationChanged
+        /// before it moves the X window and PointToScreen (which asks the X server) still gives
+        /// the old position then.
         /// </summary>
         private void UpdateSubFormsBounds()
         {
+            Point origin = this.Location;
             mainToolFrom.Size = new Size(pnlContent.Width, DpiHelper.GetScaledValue(48, ScaleXY.Y));
-            mainToolFrom.Location = this.PointToScreen(pnlContent.Location);
+            mainToolFrom.Location = new Point(origin.X + pnlContent.Left, origin.Y + pnlContent.Top);
             mainStatusForm.Size = new Size(pnlContent.Width, DpiHelper.GetScaledValue(28, ScaleXY.Y));
-            mainStatusForm.Location = this.PointToScreen(new Point(pnlContent.Left, pnlContent.Bottom - mainStatusForm.Height));
+            mainStatusForm.Location = new Point(origin.X + pnlContent.Left, origin.Y + pnlContent.Bottom - mainStatusForm.Height);
         }
 
         /// <summary>

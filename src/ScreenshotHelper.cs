@@ -4,6 +4,7 @@
  * compatible memory DC, using Win32.cs's safe handle classes, and the DIB's bits become a Bitmap.
  */
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
@@ -16,14 +17,42 @@ namespace Zenvitor.AirPlayer
 	{
 		/// <summary>
 		/// A path in AppConfig.OutputAutoSaveDir named by the time, e.g. 20240131_142501.png, with
-		/// the lower-cased AppConfig.OutputImageFileFormat as extension.
+		/// the lower-cased AppConfig.OutputImageFileFormat as extension when it names a format that
+		/// GetOutputImageFormat knows, else png.
 		/// </summary>
 		public static string GetOutputFilePath()
 		{
 			DateTime dt = DateTime.Now;
-			string fileName = String.Format("{0:d4}{1:d2}{2:d2}_{3:d2}{4:d2}{5:d2}.{6}", dt.Year, dt.Month, dt.Day, dt.Hour, dt.Minute, dt.Second, AppConfig.OutputImageFileFormat.ToLower());
+			string format = (AppConfig.OutputImageFileFormat ?? "").Trim().ToLowerInvariant();
+			if (!ImageFormats.ContainsKey(format))
+			{
+				format = "png";
+			}
+			string fileName = String.Format("{0:d4}{1:d2}{2:d2}_{3:d2}{4:d2}{5:d2}.{6}", dt.Year, dt.Month, dt.Day, dt.Hour, dt.Minute, dt.Second, format);
 			return Path.Combine(AppConfig.OutputAutoSaveDir, fileName);
 		}
+
+		/// <summary>
+		/// The image format that AppConfig.OutputImageFileFormat names (PNG, JPG or JPEG, BMP, GIF,
+		/// TIF or TIFF, in any case), so a screenshot's bytes match its extension; PNG, the
+		/// setting's default, for anything else.
+		/// </summary>
+		public static ImageFormat GetOutputImageFormat()
+		{
+			ImageFormat format;
+			return ImageFormats.TryGetValue((AppConfig.OutputImageFileFormat ?? "").Trim().ToLowerInvariant(), out format) ? format : ImageFormat.Png;
+		}
+
+		private static readonly Dictionary<string, ImageFormat> ImageFormats = new Dictionary<string, ImageFormat>
+		{
+			{ "png", ImageFormat.Png },
+			{ "jpg", ImageFormat.Jpeg },
+			{ "jpeg", ImageFormat.Jpeg },
+			{ "bmp", ImageFormat.Bmp },
+			{ "gif", ImageFormat.Gif },
+			{ "tif", ImageFormat.Tiff },
+			{ "tiff", ImageFormat.Tiff },
+		};
 
 		/// <summary>
 		/// The window's client area as a 32bpp bitmap, or null when the window is not a control of

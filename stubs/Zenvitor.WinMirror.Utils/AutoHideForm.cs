@@ -2,7 +2,8 @@
  * Stands in for the maker's Zenvitor.WinMirror.Utils library, which is not available.
  * AutoHideForm: a form (the main window's tool and status bars) that hides itself about two
  * seconds after the mouse leaves it while EnableAutoShowHide is set, as Controls/AutoHidePanel
- * does for panels. AutoShow and AutoHide show or hide it at once, under the same flag.
+ * does for panels. AutoShow and AutoHide show or hide it at once, under the same flag. Showing it
+ * does not activate it.
  */
 using System;
 using System.ComponentModel;
@@ -22,6 +23,28 @@ namespace Zenvitor.WinMirror.Utils
         {
             autoHideTimer = new Timer { Interval = 1000 };
             autoHideTimer.Tick += AutoHideTimer_Tick;
+        }
+
+        /// <summary>
+        /// A bar that shows itself when the mouse comes near must not take the keyboard from the
+        /// window it floats over (Esc leaves full screen there).
+        /// </summary>
+        protected override bool ShowWithoutActivation
+        {
+            get { return true; }
+        }
+
+        /// <summary>
+        /// Mono gives the keyboard to the first control of a form it shows, whatever
+        /// ShowWithoutActivation says: the bar hands it back to the window it floats over.
+        /// </summary>
+        protected override void SetVisibleCore(bool value)
+        {
+            base.SetVisibleCore(value);
+            if (value && Owner != null && Owner.Visible && ContainsFocus)
+            {
+                Owner.Focus();
+            }
         }
 
         [DefaultValue(false)]

@@ -1,0 +1,332 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Reflection;
+using System.Runtime.InteropServices;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+namespace Zenvitor.AirPlayer.Tests
+{
+    /// <summary>
+    /// A thread of the test process that runs a message loop, where the program's main window is
+    /// built and called as the engine's callbacks and window messages would call it.
+    /// </summary>
+    internal static class UiThread
+    {
+        private static readonly Lazy<Control> marshal = new Lazy<Control>(() =>
+        {
+            Control control = null;
+            ManualResetEvent ready = new ManualResetEvent(false);
+            Thread thread = new Thread(() =>
+            {
+                control = new Control();
+                control.CreateControl();
+                IntPtr handle = control.Handle;
+                ready.Set();
+                Application.Run();
+            });
+            thread.IsBackground = true;
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            ready.WaitOne();
+            return control;
+        });
+
+        public static T Run<T>(Func<T> func)
+        {
+            return (T)marshal.Value.Invoke(func);
+        }
+
+        public static void Run(Action action)
+        {
+            marshal.Value.Invoke(action);
+        }
+    }
+
+    /// <summary>
+    /// The rules the device jobs rest on, on MainForm.Instance in this process: the one-session
+    /// rule of OnAirplayReprotConnectInfo and what it shows, UpdateWindowLayout's limits,
+    /// GetWindowPixel's mapping, the header's topmost button, and a second start's WM_COPYDATA
+    /// (SHOW_MAIN_WINDOW) built here, since Mono does not carry it between processes.
+    /// </summary>
+    public class MainFormRuleTests
+    {
+        private const BindingFlags Any = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
+
+        static MainFormRuleTests()
+        {
+            // The window is shown, so the engine starts in this process: on a port of this
+            // suite's range, logging into a folder of the test's.
+            Environment.SetEnvironmentVariable("AIRPLAY_STUB_PORT", Desktop.FreePort().ToString());
+            string folder = Path.Combine(Path.GetTempPath(), "airplayer-rules-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            Config.SetLogFilePath(Path.Combine(folder, "Zenvitor.AirPlayer.log"), Path.Combine(folder, "Zenvitor.AirPlayer.Svr.log"));
+        }
+
+        /// <summary>The main window, shown as Program shows it (its engine starts in this process).</summary>
+        private static MainForm Form
+        {
+            get
+            {
+                return UiThread.Run(() =>
+                {
+                    MainForm form = MainForm.Instance;
+                    if (!form.Visible)
+                    {
+                        form.Show();
+                        Application.DoEvents();
+                    }
+                    return form;
+                });
+            }
+        }
+
+        private static object Call(object target, string method, params object[] args)
+        {
+            Type type = target.GetType();
+            while (type != null)
+            {
+                MethodInfo m = type.GetMethod(method, Any | BindingFlags.DeclaredOnly);
+                if (m != null)
+                {
+                    return m.Invoke(target, args);
+                }
+                type = type.BaseType;
+            }
+            throw new MissingMethodException(target.GetType().Name, method);
+        }
+
+        private static T Field<T>(object target, string name)
+        {
+            return (T)target.GetType().GetField(name, Any).GetValue(target);
+        }
+
+        /// <summary>What the engine's connect-info callback gets back for this report.</summary>
+        private static int Report(MainForm form, int type, int status, ulong id)
+        {
+            object[] args = { new ConnectStatusStruct { iConnectType = type, eConnectStatus = status }, id };
+            return (int)Call(form, "OnAirplayReprotConnectInfo", args);
+        }
+
+        private static bool Enabled(MainForm form, int button)
+        {
+            object toolbar = Field<object>(form, "mainToolFrom");
+            return ((Control)Call(toolbar, "GetButtonByID", button)).Enabled;
+        }
+
+        private static string ConnectStatus(MainForm form)
+        {
+            return Field<string>(Field<object>(form, "mainStatusForm"), "connectStatus");
+        }
+
+        private static ulong Session(MainForm form)
+        {
+            return Field<ulong>(form, "airPlaySessionID");
+        }
+
+        [Fact]
+        public void ConnectInfoKeepsOneSessionAndShowsIt()
+        {
+            MainForm form = Form;
+            UiThread.Run(() =>
+            {
+                Assert.Equal(ulong.MaxValue, Session(form));
+                Assert.Equal("", ConnectStatus(form));
+
+                // A mirror connects (type 1, status 2): it is the session.
+                Assert.Equal(1, Report(form, 1, 2, 5));
+                Assert.Equal(5UL, Session(form));
+                Assert.True(form.Mirroring);
+                Assert.Equal("Mirror - Connected", ConnectStatus(form));
+                Assert.True(Enabled(form, MainToolForm.BTN_ID_RECORD));
+                Assert.True(Enabled(form, MainToolForm.BTN_ID_SCREENSHOT));
+                Assert.True(Enabled(form, MainToolForm.BTN_ID_DISCONNECT));
+                Assert.True(Field<Panel>(form, "pnlPicView").Visible);
+                Assert.Equal(Field<Control>(form, "picView").Handle.ToInt32(), (int)Call(form, "GetParentWindow", 5UL));
+
+                // Another device is refused, whether it mirrors or plays, and its reports ignored.
+                Assert.Equal(0, Report(form, 1, 2, 7));
+                Assert.Equal(0, Report(form, 0, 2, 7));
+                Assert.Equal(0, Report(form, 1, 3, 7));
+                Assert.Equal(0, (int)Call(form, "GetParentWindow", 7UL));
+                Assert.Equal(5UL, Session(form));
+                Assert.True(form.Mirroring);
+
+                // The session's own disconnect (status 3) frees it.
+                Assert.Equal(1, Report(form, 1, 3, 5));
+                Assert.Equal(ulong.MaxValue, Session(form));
+                Assert.False(form.Mirroring);
+                Assert.Equal("", ConnectStatus(form));
+                Assert.False(Enabled(form, MainToolForm.BTN_ID_RECORD));
+                Assert.False(Enabled(form, MainToolForm.BTN_ID_SCREENSHOT));
+                Assert.False(Enabled(form, MainToolForm.BTN_ID_DISCONNECT));
+                Assert.False(Field<Panel>(form, "pnlPicView").Visible);
+
+                // Playback (type 0) counts as connected in any status but 3; it cannot be recorded.
+                Assert.Equal(1, Report(form, 0, 1, 9));
+                Assert.True(form.Playing);
+                Assert.Equal("Play", ConnectStatus(form));
+                Assert.False(Enabled(form, MainToolForm.BTN_ID_RECORD));
+                Assert.True(Enabled(form, MainToolForm.BTN_ID_SCREENSHOT));
+                Assert.True(Enabled(form, MainToolForm.BTN_ID_DISCONNECT));
+                Assert.Equal(0, Report(form, 1, 2, 5));
+                Assert.Equal(1, Report(form, 0, 3, 9));
+                Assert.False(form.Playing);
+                Assert.Equal(ulong.MaxValue, Session(form));
+
+                // A report for no session at all is not taken.
+                Assert.Equal(0, Report(form, 1, 3, 9));
+            });
+        }
+
+        [Fact]
+        public void UpdateWindowLayoutKeepsTheWindowWithinTheWorkingArea()
+        {
+            MainForm form = Form;
+            UiThread.Run(() =>
+            {
+                PropertyInfo screenSize = typeof(MainForm).GetProperty("ShowScreenSize", Any);
+                Rectangle area = Screen.FromHandle(form.Handle).WorkingArea;
+                Size max = new Size(area.Width * 9 / 10 / 2 * 2, area.Height * 9 / 10 / 2 * 2);
+                int padding = form.Padding.Vertical;
+                Size defaultSize = DpiHelper.GetScaledSize(804, 497);
+                try
+                {
+                    form.Location = new Point(area.Left + 10, area.Top + 10);
+
+                    // Fits: the picture plus the header.
+                    screenSize.SetValue(form, new Size(300, 200));
+                    Size small = DpiHelper.GetScaledSize(300, 200);
+                    Assert.Equal(new Size(small.Width, small.Height + padding), form.Size);
+
+                    // Too tall: the height is the limit, the width follows the picture.
+                    screenSize.SetValue(form, new Size(750, 20000));
+                    Assert.Equal(new Size((int)(750.0 * (max.Height - padding) / 20000), max.Height), form.Size);
+
+                    // Too wide: the width is the limit, the height follows the picture.
+                    screenSize.SetValue(form, new Size(20000, 750));
+                    Assert.Equal(new Size(max.Width, (int)(750.0 * max.Width / 20000) + padding), form.Size);
+
+                    // No picture: the default size.
+                    screenSize.SetValue(form, Size.Empty);
+                    Assert.Equal(defaultSize, form.Size);
+
+                    // The left and top edges stay on the working area...
+                    form.Location = new Point(area.Left - 3000, area.Top - 3000);
+                    screenSize.SetValue(form, new Size(300, 200));
+                    Assert.Equal(new Point(area.Left, area.Top), form.Location);
+                    // ...half the width and a quarter of the height stay above its right and bottom.
+                    screenSize.SetValue(form, Size.Empty);
+                    form.Location = new Point(area.Right + 3000, area.Bottom + 3000);
+                    screenSize.SetValue(form, new Size(300, 200));
+                    Assert.Equal(new Point(area.Right - form.Width / 2, area.Bottom - form.Height / 4), form.Location);
+                }
+                finally
+                {
+                    screenSize.SetValue(form, Size.Empty);
+                    form.Location = new Point(area.Left + (area.Width - form.Width) / 2, area.Top + (area.Height - form.Height) / 2);
+                }
+            });
+        }
+
+        [Fact]
+        public void GetWindowPixelMapsTheViewQuality()
+        {
+            MainForm form = Form;
+            UiThread.Run(() =>
+            {
+                string saved = AppConfig.AppViewQuality;
+                try
+                {
+                    Assert.Equal(WindowPixel.TYPE_IPHONE6PLUS, Pixel(form, "IPHONE6PLUS"));
+                    Assert.Equal(WindowPixel.TYPE_IPHONE6, Pixel(form, "IPHONE6"));
+                    Assert.Equal(WindowPixel.TYPE_1080P, Pixel(form, "1080P"));
+                    Assert.Equal(WindowPixel.TYPE_720P, Pixel(form, "720P"));
+                    // Anything else, another case included, is 720P.
+                    Assert.Equal(WindowPixel.TYPE_720P, Pixel(form, "iphone6"));
+                    Assert.Equal(WindowPixel.TYPE_720P, Pixel(form, ""));
+                }
+                finally
+                {
+                    AppConfig.AppViewQuality = saved;
+                }
+            });
+        }
+
+        private static WindowPixel Pixel(MainForm form, string quality)
+        {
+            AppConfig.AppViewQuality = quality;
+            return (WindowPixel)Call(form, "GetWindowPixel");
+        }
+
+        [Fact]
+        public void HeaderTopmostButtonPinsTheWindow()
+        {
+            MainForm form = Form;
+            UiThread.Run(() =>
+            {
+                Rectangle button = (Rectangle)Call(form, "GetTopMostButtonRect", false);
+                MouseEventArgs click = new MouseEventArgs(MouseButtons.Left, 1, button.X + button.Width / 2, button.Y + button.Height / 2, 0);
+                bool before = form.TopMosted;
+                try
+                {
+                    Call(form, "OnMouseClick", click);
+                    Assert.Equal(!before, form.TopMosted);
+                    Assert.Equal(!before, form.TopMost);
+                    Call(form, "OnMouseClick", click);
+                    Assert.Equal(before, form.TopMosted);
+                    Assert.Equal(before, form.TopMost);
+                }
+                finally
+                {
+                    form.TopMosted = before;
+                }
+            });
+        }
+
+        [Fact]
+        public void CopyDataShowMainWindowRestoresTheWindow()
+        {
+            MainForm form = Form;
+            UiThread.Run(() =>
+            {
+                // Without a window manager Mono cannot iconify an X window (WindowState stays
+                // Normal): the window is hidden instead.
+                form.Hide();
+                SendCopyData(form, "SOMETHING_ELSE");
+                Assert.False(form.Visible);
+                SendCopyData(form, "SHOW_MAIN_WINDOW");
+                Assert.True(form.Visible);
+                Assert.Equal(FormWindowState.Normal, form.WindowState);
+            });
+        }
+
+        /// <summary>
+        /// WM_COPYDATA as Win32.SendArgs builds it (dwData 1, the text in UTF-16 with its NUL),
+        /// handed to the window procedure, which diverts it to OnWmCopyDataMsg.
+        /// </summary>
+        private static void SendCopyData(Form form, string text)
+        {
+            CopyDataStruct cds = new CopyDataStruct();
+            cds.dwData = new IntPtr(1);
+            cds.cbData = (text.Length + 1) * 2;
+            cds.lpData = Marshal.StringToHGlobalUni(text);
+            IntPtr lParam = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(CopyDataStruct)));
+            try
+            {
+                Marshal.StructureToPtr(cds, lParam, false);
+                Message m = Message.Create(form.Handle, 0x004A, IntPtr.Zero, lParam);
+                object[] args = { m };
+                MethodInfo wndProc = typeof(MainForm).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { typeof(Message).MakeByRefType() }, null);
+                wndProc.Invoke(form, args);
+            }
+            finally
+            {
+                Marshal.FreeHGlobal(cds.lpData);
+                Marshal.FreeHGlobal(lParam);
+            }
+        }
+    }
+}
