@@ -14,8 +14,6 @@ namespace Zenvitor.AirPlayer.Tests
     /// </summary>
     public sealed class AppProcess : IDisposable
     {
-        private static int nextPort = 7200 + Process.GetCurrentProcess().Id % 500 * 50;
-
         public readonly string Root;
         public readonly string AppFolder;
         public readonly string OutFolder;
@@ -36,7 +34,7 @@ namespace Zenvitor.AirPlayer.Tests
             AppFolder = Path.Combine(Root, "app");
             OutFolder = Path.Combine(Root, "out");
             Directory.CreateDirectory(AppFolder);
-            Port = port != 0 ? port : Interlocked.Increment(ref nextPort);
+            Port = port != 0 ? port : Desktop.FreePort();
             ProcessStartInfo psi = new ProcessStartInfo("mono", string.Format("Zenvitor.AirPlayer.exe -appFolder \"{0}\" -outFolder \"{1}\" {2}", AppFolder, OutFolder, extraArgs));
             psi.WorkingDirectory = AppDir;
             psi.UseShellExecute = false;

@@ -27,7 +27,6 @@ namespace Zenvitor.AirPlayer.Tests
             App = new AppProcess(extraArgs, psi =>
             {
                 psi.EnvironmentVariables["DISPLAY"] = Desktop.Display;
-                psi.EnvironmentVariables["AIRPLAY_STUB_PORT"] = Port.ToString();
                 string tmp = Path.Combine(Path.GetDirectoryName(psi.EnvironmentVariables["XDG_CONFIG_HOME"]), "tmp");
                 Directory.CreateDirectory(tmp);
                 psi.EnvironmentVariables["TMPDIR"] = tmp;
@@ -36,7 +35,7 @@ namespace Zenvitor.AirPlayer.Tests
                     string args = psi.Arguments;
                     prepareAppFolder(Regex.Match(args, "-appFolder \"([^\"]+)\"").Groups[1].Value);
                 }
-            });
+            }, Port);
         }
 
         public string TempFolder { get { return Path.Combine(App.Root, "tmp"); } }
@@ -57,16 +56,7 @@ namespace Zenvitor.AirPlayer.Tests
         /// <summary>Sends one command line to the engine stand-in; its answer.</summary>
         public string Device(string command)
         {
-            using (TcpClient client = new TcpClient("127.0.0.1", Port))
-            using (NetworkStream stream = client.GetStream())
-            using (StreamReader reader = new StreamReader(stream))
-            using (StreamWriter writer = new StreamWriter(stream))
-            {
-                client.ReceiveTimeout = 30000;
-                writer.Write(command + "\n");
-                writer.Flush();
-                return reader.ReadLine();
-            }
+            return App.Device(command);
         }
 
         public string Ini

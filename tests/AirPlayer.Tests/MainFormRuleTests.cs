@@ -10,42 +10,6 @@ using Xunit;
 namespace Zenvitor.AirPlayer.Tests
 {
     /// <summary>
-    /// A thread of the test process that runs a message loop, where the program's main window is
-    /// built and called as the engine's callbacks and window messages would call it.
-    /// </summary>
-    internal static class UiThread
-    {
-        private static readonly Lazy<Control> marshal = new Lazy<Control>(() =>
-        {
-            Control control = null;
-            ManualResetEvent ready = new ManualResetEvent(false);
-            Thread thread = new Thread(() =>
-            {
-                control = new Control();
-                control.CreateControl();
-                IntPtr handle = control.Handle;
-                ready.Set();
-                Application.Run();
-            });
-            thread.IsBackground = true;
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
-            ready.WaitOne();
-            return control;
-        });
-
-        public static T Run<T>(Func<T> func)
-        {
-            return (T)marshal.Value.Invoke(func);
-        }
-
-        public static void Run(Action action)
-        {
-            marshal.Value.Invoke(action);
-        }
-    }
-
-    /// <summary>
     /// The rules the device jobs rest on, on MainForm.Instance in this process: the one-session
     /// rule of OnAirplayReprotConnectInfo and what it shows, UpdateWindowLayout's limits,
     /// GetWindowPixel's mapping, the header's topmost button, and a second start's WM_COPYDATA
@@ -70,7 +34,7 @@ namespace Zenvitor.AirPlayer.Tests
         {
             get
             {
-                return UiThread.Run(() =>
+                return Ui.Run(() =>
                 {
                     MainForm form = MainForm.Instance;
                     if (!form.Visible)
@@ -130,7 +94,7 @@ namespace Zenvitor.AirPlayer.Tests
         public void ConnectInfoKeepsOneSessionAndShowsIt()
         {
             MainForm form = Form;
-            UiThread.Run(() =>
+            Ui.Run(() =>
             {
                 Assert.Equal(ulong.MaxValue, Session(form));
                 Assert.Equal("", ConnectStatus(form));
@@ -185,7 +149,7 @@ namespace Zenvitor.AirPlayer.Tests
         public void UpdateWindowLayoutKeepsTheWindowWithinTheWorkingArea()
         {
             MainForm form = Form;
-            UiThread.Run(() =>
+            Ui.Run(() =>
             {
                 PropertyInfo screenSize = typeof(MainForm).GetProperty("ShowScreenSize", Any);
                 Rectangle area = Screen.FromHandle(form.Handle).WorkingArea;
@@ -235,7 +199,7 @@ namespace Zenvitor.AirPlayer.Tests
         public void GetWindowPixelMapsTheViewQuality()
         {
             MainForm form = Form;
-            UiThread.Run(() =>
+            Ui.Run(() =>
             {
                 string saved = AppConfig.AppViewQuality;
                 try
@@ -265,7 +229,7 @@ namespace Zenvitor.AirPlayer.Tests
         public void HeaderTopmostButtonPinsTheWindow()
         {
             MainForm form = Form;
-            UiThread.Run(() =>
+            Ui.Run(() =>
             {
                 Rectangle button = (Rectangle)Call(form, "GetTopMostButtonRect", false);
                 MouseEventArgs click = new MouseEventArgs(MouseButtons.Left, 1, button.X + button.Width / 2, button.Y + button.Height / 2, 0);
@@ -290,7 +254,7 @@ namespace Zenvitor.AirPlayer.Tests
         public void CopyDataShowMainWindowRestoresTheWindow()
         {
             MainForm form = Form;
-            UiThread.Run(() =>
+            Ui.Run(() =>
             {
                 // Without a window manager Mono cannot iconify an X window (WindowState stays
                 // Normal): the window is hidden instead.

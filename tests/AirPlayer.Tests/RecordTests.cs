@@ -175,25 +175,19 @@ namespace Zenvitor.AirPlayer.Tests
         [InlineData(enumErrorCode.Failed, "E:\\", null)]
         public void RecordingErrorShowsOnlyTheNotEnoughSpaceMessage(enumErrorCode code, string message, string expected)
         {
-            Zenvitor.CommUtilities.Lang.Init(Path.Combine(AppProcess.AppDir, "APLang"), true);
             Zenvitor.CommUtilities.Lang.CurrentLanguageName = "English";
-            string shown = null;
-            using (Form mainForm = (Form)Activator.CreateInstance(typeof(MainForm), true))
-            using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 200 })
+            var seen = Ui.Answer(() =>
             {
-                timer.Tick += (s, e) =>
+                using (Form mainForm = (Form)Activator.CreateInstance(typeof(MainForm), true))
                 {
-                    Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
-                    if (box != null)
-                    {
-                        shown = string.Join("|", box.Controls.OfType<Label>().Select(l => l.Text));
-                        box.Close();
-                    }
-                };
-                timer.Start();
-                typeof(MainForm).GetMethod("ShowErrorMessage", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(mainForm, new object[] { code, message });
+                    Ui.Call(mainForm, "ShowErrorMessage", code, message);
+                }
+            }, f => f.Close());
+            Assert.Equal(expected == null ? 0 : 1, seen.Count);
+            if (expected != null)
+            {
+                Assert.StartsWith("MessageBoxForm: " + expected, seen[0]);
             }
-            Assert.Equal(expected, shown);
         }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -16,8 +17,6 @@ namespace Zenvitor.AirPlayer.Tests
     /// </summary>
     public class SettingsTests
     {
-        private static int nextPort = 7550;
-
         private static string LangFolder
         {
             get { return Path.Combine(AppProcess.AppDir, "APLang"); }
@@ -169,16 +168,15 @@ namespace Zenvitor.AirPlayer.Tests
                 for (int n = 0; n < 2; n++)
                 {
                     string button = n == 0 ? "btnCancel_Click" : "btnOk_Click";
-                    WhenShown<OptionsForm>(form =>
+                    Ui.Answer(() => OptionsForm.ShowForm(null), form =>
                     {
                         CheckBox confirm = Ui.Field<CheckBox>(form, "chkConfirmOnClose");
                         ComboBox quality = Ui.Field<ComboBox>(form, "cboViewQuality");
                         shown[n] = confirm.Checked && quality.SelectedIndex == 1;
                         confirm.Checked = false;
                         quality.SelectedIndex = 2;
-                        form.GetType().GetMethod(button, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
+                        Ui.Call(form, button, null, EventArgs.Empty);
                     });
-                    OptionsForm.ShowForm(null);
                     Assert.True(shown[n]);
                     if (n == 0)
                     {
@@ -240,24 +238,26 @@ namespace Zenvitor.AirPlayer.Tests
         [Fact]
         public void ExitAsksNoKeepsTheWindowYesStopsAndSaves()
         {
-            using (XDisplay display = new XDisplay())
-            using (AppProcess app = display.Start("-appLang German"))
+            using (DeviceSession session = new DeviceSession("-appLang German"))
             {
-                long main = display.MainWindow(app);
-                Assert.StartsWith("ok", app.Device("mirror 7 750 1334"));
+                AppProcess app = session.App;
+                Desktop desktop = session.Desktop;
+                session.WaitStarted();
+                Assert.StartsWith("ok", session.Device("mirror 7 750 1334"));
                 Thread.Sleep(1000);
-                int closeX = display.Size(main).Width - 18;
+                Rectangle main = session.MainBounds;
+                Point close = new Point(main.Right - 18, main.Top + 18);
 
-                display.Click(main, closeX, 18);
-                display.Click(display.WaitForWindow("^Nein$"));
-                Assert.True(XDisplay.Wait(() => display.FindWindow("^Nein$") == 0));
+                desktop.Click(close);
+                desktop.ClickNamed("Nein");
+                Assert.True(Desktop.Wait(() => desktop.FindWindows("^Nein$").Count == 0));
                 Thread.Sleep(1000);
                 Assert.False(app.Process.HasExited);
 
-                display.Click(main, closeX, 18);
-                long dontAsk = display.WaitForWindow("^Nicht mehr fragen$");
-                display.Click(dontAsk, 7, display.Size(dontAsk).Height / 2);
-                display.Click(display.WaitForWindow("^Ja$"));
+                desktop.Click(close);
+                Rectangle dontAsk = desktop.Bounds(desktop.WaitForWindow("^Nicht mehr fragen$"));
+                desktop.Click(new Point(dontAsk.X + 7, dontAsk.Y + dontAsk.Height / 2));
+                desktop.ClickNamed("Ja");
                 Assert.True(app.Process.WaitForExit(20000), app.Log);
                 Assert.Contains("AirPlayLib Stopped.", app.Log);
                 Assert.Contains("DisconnectAirplayMirrorEx(id=7)", File.ReadAllText(Path.Combine(app.AppFolder, "Zenvitor.AirPlayer.Svr.log")));
@@ -270,147 +270,21 @@ namespace Zenvitor.AirPlayer.Tests
         [Fact]
         public void FeedbackCopiesTheFourLogFiles()
         {
-            using (XDisplay display = new XDisplay())
-            using (AppProcess app = display.Start(""))
+            using (DeviceSession session = new DeviceSession(""))
             {
-                long main = display.MainWindow(app);
-                display.Click(main, display.Size(main).Width - 198, 18); // the header's menu button
+                session.WaitStarted();
+                Rectangle main = session.MainBounds;
+                session.Desktop.Click(new Point(main.Right - 198, main.Top + 18)); // the header's menu button
                 Thread.Sleep(1000);
-                display.Keys("Down Down Down Down Down Right Down Return"); // Help > Feedback
-                string data = Path.Combine(app.Root, "config", "Zenvitor", "AirPlayer");
-                Assert.True(XDisplay.Wait(() => File.Exists(Path.Combine(data, "Zenvitor.CommUtilities.log")) && File.ReadAllText(Path.Combine(data, "Zenvitor.CommUtilities.log")).Contains("copied to")), app.Log);
-                string[] files = Directory.GetFiles(Directory.GetDirectories(Path.Combine(data, "Feedback")).Single()).Select(Path.GetFileName).OrderBy(f => f, StringComparer.Ordinal).ToArray();
-                Assert.Equal(new[] { "Zenvitor.AirPlayer.Svr.log", "Zenvitor.AirPlayer.log", "Zenvitor.CommUtilities.log", "Zenvitor.Utils.Record.log" }, files);
-            }
-        }
-
-        /// <summary>Runs the action on the form of that type once it is shown (in the modal loop).</summary>
-        private static void WhenShown<TForm>(Action<TForm> action) where TForm : Form
-        {
-            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 200 };
-            timer.Tick += (s, e) =>
-            {
-                TForm form = Application.OpenForms.OfType<TForm>().FirstOrDefault(f => f.Visible);
-                if (form != null)
+                foreach (string key in "Down Down Down Down Down Right Down Return".Split(' ')) // Help > Feedback
                 {
-                    timer.Dispose();
-                    action(form);
-                }
-            };
-            timer.Start();
-        }
-
-        /// <summary>
-        /// An X display of the test's own, so that clicks and keys reach only this test's program.
-        /// </summary>
-        private sealed class XDisplay : IDisposable
-        {
-            private readonly Process xvfb;
-            private readonly string name;
-
-            public XDisplay()
-            {
-                ProcessStartInfo psi = new ProcessStartInfo("Xvfb", "-displayfd 1 -screen 0 1280x1024x24 -dpi 96 -nolisten tcp");
-                psi.UseShellExecute = false;
-                psi.RedirectStandardOutput = true;
-                xvfb = Process.Start(psi);
-                name = ":" + xvfb.StandardOutput.ReadLine().Trim();
-            }
-
-            public AppProcess Start(string args)
-            {
-                return new AppProcess(args, psi => psi.EnvironmentVariables["DISPLAY"] = name, Interlocked.Increment(ref nextPort));
-            }
-
-            /// <summary>The main window, whose handle the program writes into its settings when shown.</summary>
-            public long MainWindow(AppProcess app)
-            {
-                Assert.True(app.WaitForLog("Start airplay ret: 0"), app.Log);
-                string ini = File.ReadAllText(Path.Combine(app.AppFolder, "AirPlayerConfig.ini"));
-                Thread.Sleep(1000);
-                return long.Parse(Regex.Match(ini, @"MainWindowHandle=(\d+)").Groups[1].Value);
-            }
-
-            public System.Drawing.Size Size(long window)
-            {
-                string shell = Xdotool("getwindowgeometry --shell " + window);
-                Func<string, int> field = key => int.Parse(Regex.Match(shell, "^" + key + @"=(\d+)", RegexOptions.Multiline).Groups[1].Value);
-                return new System.Drawing.Size(field("WIDTH"), field("HEIGHT"));
-            }
-
-            public long FindWindow(string namePattern)
-            {
-                string found = Xdotool("search --onlyvisible --name \"" + namePattern + "\"").Split('\n')[0].Trim();
-                return found.Length == 0 ? 0 : long.Parse(found);
-            }
-
-            public long WaitForWindow(string namePattern)
-            {
-                long id = 0;
-                Assert.True(Wait(() => (id = FindWindow(namePattern)) != 0), namePattern);
-                return id;
-            }
-
-            public void Click(long window)
-            {
-                System.Drawing.Size size = Size(window);
-                Click(window, size.Width / 2, size.Height / 2);
-            }
-
-            /// <summary>Clicks at a point of the window (xdotool places it; its geometry of child windows is off).</summary>
-            public void Click(long window, int x, int y)
-            {
-                Xdotool(string.Format("mousemove --window {0} {1} {2}", window, x, y));
-                Thread.Sleep(300);
-                Xdotool("click 1");
-                Thread.Sleep(300);
-            }
-
-            public void Keys(string keys)
-            {
-                foreach (string key in keys.Split(' '))
-                {
-                    Xdotool("key " + key);
+                    session.Desktop.Key(key);
                     Thread.Sleep(300);
                 }
-            }
-
-            public static bool Wait(Func<bool> condition, int timeoutSeconds = 20)
-            {
-                Stopwatch watch = Stopwatch.StartNew();
-                while (!condition())
-                {
-                    if (watch.Elapsed.TotalSeconds > timeoutSeconds)
-                    {
-                        return false;
-                    }
-                    Thread.Sleep(250);
-                }
-                return true;
-            }
-
-            private string Xdotool(string args)
-            {
-                ProcessStartInfo psi = new ProcessStartInfo("xdotool", args);
-                psi.UseShellExecute = false;
-                psi.RedirectStandardOutput = true;
-                psi.EnvironmentVariables["DISPLAY"] = name;
-                using (Process p = Process.Start(psi))
-                {
-                    string output = p.StandardOutput.ReadToEnd();
-                    p.WaitForExit(10000);
-                    return output;
-                }
-            }
-
-            public void Dispose()
-            {
-                if (!xvfb.HasExited)
-                {
-                    xvfb.Kill();
-                    xvfb.WaitForExit(5000);
-                }
-                xvfb.Dispose();
+                string data = Path.Combine(session.App.Root, "config", "Zenvitor", "AirPlayer");
+                Assert.True(Desktop.Wait(() => File.Exists(Path.Combine(data, "Zenvitor.CommUtilities.log")) && File.ReadAllText(Path.Combine(data, "Zenvitor.CommUtilities.log")).Contains("copied to")), session.App.Log);
+                string[] files = Directory.GetFiles(Directory.GetDirectories(Path.Combine(data, "Feedback")).Single()).Select(Path.GetFileName).OrderBy(f => f, StringComparer.Ordinal).ToArray();
+                Assert.Equal(new[] { "Zenvitor.AirPlayer.Svr.log", "Zenvitor.AirPlayer.log", "Zenvitor.CommUtilities.log", "Zenvitor.Utils.Record.log" }, files);
             }
         }
     }
