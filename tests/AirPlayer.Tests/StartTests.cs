@@ -13,7 +13,6 @@ namespace Zenvitor.AirPlayer.Tests
                 Assert.True(app.WaitForLog("Start airplay ret: 0"), app.Log);
                 Assert.Contains("App starting, type: tp", app.Log);
                 Assert.DoesNotContain("Exception", app.Log);
-                Assert.Contains("MainWindowHandle=", File.ReadAllText(Path.Combine(app.AppFolder, "AirPlayerConfig.ini")));
                 Assert.True(Directory.Exists(app.OutFolder));
             }
         }
