@@ -24,7 +24,6 @@ namespace Zenvitor.AirPlayer
         private AboutForm()
         {
             Text = Lang.Get("About");
-            ShowTitle = true;
             ClientSize = DpiHelper.GetScaledSize(400, 260);
             int margin = DpiHelper.GetScaledValue(20, ScaleXY.X);
             int width = ClientSize.Width - 2 * margin;

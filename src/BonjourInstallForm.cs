@@ -23,7 +23,6 @@ namespace Zenvitor.AirPlayer
         public BonjourInstallForm()
         {
             Text = App.Name;
-            ShowTitle = true;
             StartPosition = FormStartPosition.CenterParent;
             ClientSize = DpiHelper.GetScaledSize(420, 170);
             int margin = DpiHelper.GetScaledValue(20, ScaleXY.X);

@@ -37,7 +37,6 @@ namespace Zenvitor.AirPlayer
         private CloseActionForm()
         {
             Text = App.Name;
-            ShowTitle = true;
             ClientSize = DpiHelper.GetScaledSize(400, 170);
             int margin = DpiHelper.GetScaledValue(20, ScaleXY.X);
 

@@ -40,7 +40,6 @@ namespace Zenvitor.AirPlayer
         private MessageBoxForm(string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon)
         {
             Text = string.IsNullOrEmpty(caption) ? App.Name : caption;
-            ShowTitle = true;
             ClientSize = DpiHelper.GetScaledSize(420, 180);
 
             int margin = DpiHelper.GetScaledValue(20, ScaleXY.X);
