@@ -101,15 +101,7 @@ namespace Zenvitor.CommUtilities
             {
                 owner = Control.FromHandle(CommInfo.WindowInfo.Handle) as Form;
             }
-            MessageBoxIcon icon = string.IsNullOrEmpty(folder) ? MessageBoxIcon.Error : MessageBoxIcon.Information;
-            if (owner != null)
-            {
-                MessageBox.Show(owner, text, caption, MessageBoxButtons.OK, icon);
-            }
-            else
-            {
-                MessageBox.Show(text, caption, MessageBoxButtons.OK, icon);
-            }
+            MessageBox.Show(owner, text, caption, MessageBoxButtons.OK, string.IsNullOrEmpty(folder) ? MessageBoxIcon.Error : MessageBoxIcon.Information);
         }
     }
 }

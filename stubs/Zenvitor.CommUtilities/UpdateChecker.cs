@@ -3,8 +3,7 @@
 // from a small manifest. The manifest's address (a file path, or a file:// or http(s):// URL such
 // as http://127.0.0.1:8080/update.txt) is, in this order: UpdateChecker.ManifestAddress, the
 // environment variable AIRPLAYER_UPDATE_MANIFEST, the setting [Update] Manifest in Ini.IniFilePath.
-// Manifest: "version=1.2.3.4" and "url=http://..." lines (or just the version on the first line
-// and the address on the second); blank lines and lines starting with ';' or '#' are skipped.
+// Manifest: "version=1.2.3.4" and "url=http://..." lines; other lines are skipped.
 using System;
 using System.IO;
 using System.Text;
@@ -61,14 +60,9 @@ namespace Zenvitor.CommUtilities
             }
 
             string version = null, url = null;
-            int plain = 0;
             foreach (string raw in text.Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries))
             {
                 string line = raw.Trim();
-                if (line.Length == 0 || line[0] == ';' || line[0] == '#')
-                {
-                    continue;
-                }
                 if (line.StartsWith("version=", StringComparison.OrdinalIgnoreCase))
                 {
                     version = line.Substring(8).Trim();
@@ -76,16 +70,6 @@ namespace Zenvitor.CommUtilities
                 else if (line.StartsWith("url=", StringComparison.OrdinalIgnoreCase))
                 {
                     url = line.Substring(4).Trim();
-                }
-                else if (plain == 0 && version == null)
-                {
-                    version = line;
-                    plain++;
-                }
-                else if (plain == 1 && url == null)
-                {
-                    url = line;
-                    plain++;
                 }
             }
 

@@ -238,16 +238,9 @@ namespace Zenvitor.Utils.Record
                 "-video_size", rect.Width + "x" + rect.Height, "-i", display + "+" + rect.X + "," + rect.Y });
             int nextInput = 1;
 
-            // watermark: the image, or else the text drawn into an image
+            // watermark: the image at its bounds
             Image wm = o.WatermarkImage;
             Rectangle wb = o.WatermarkImageBounds;
-            bool ownImage = false;
-            if (wm == null && !string.IsNullOrEmpty(o.WatermarkText))
-            {
-                wm = TextImage(o.WatermarkText);
-                wb = new Rectangle(10, 10, wm.Width, wm.Height);
-                ownImage = true;
-            }
             var filters = new List<string>();
             string vOut = "0:v";
             if (wm != null)
@@ -255,7 +248,6 @@ namespace Zenvitor.Utils.Record
                 s.WatermarkPng = Path.Combine(Path.GetTempPath(), "rec_wm_" + s.ID + ".png");
                 wm.Save(s.WatermarkPng, ImageFormat.Png);
                 if (wb.Width <= 0 || wb.Height <= 0) wb.Size = wm.Size;
-                if (ownImage) wm.Dispose();
                 a.AddRange(new[] { "-i", s.WatermarkPng });
                 int x = wb.X + o.RecordRect.X - rect.X, y = wb.Y + o.RecordRect.Y - rect.Y;
                 filters.Add(string.Format("[{0}:v]scale={1}:{2}[wm];[0:v][wm]overlay={3}:{4},format=yuv420p[v]", nextInput, wb.Width, wb.Height, x, y));
@@ -325,23 +317,6 @@ namespace Zenvitor.Utils.Record
             }
         }
 
-        static Bitmap TextImage(string text)
-        {
-            Font font = SystemFonts.DefaultFont;
-            Size size;
-            using (var probe = new Bitmap(1, 1))
-            using (Graphics g = Graphics.FromImage(probe))
-                size = Size.Ceiling(g.MeasureString(text, font));
-            var bmp = new Bitmap(size.Width + 8, size.Height + 4, PixelFormat.Format32bppArgb);
-            using (Graphics g = Graphics.FromImage(bmp))
-            {
-                g.Clear(Color.FromArgb(127, Color.White));
-                g.DrawString(text, font, Brushes.Red, 4, 2);
-            }
-            return bmp;
-        }
-
-        /// <summary>The session's worker: progress while ffmpeg runs, then the closing events.</summary>
         static void Run(Session s)
         {
             Raise(() => onStart?.Invoke(s.ID));
