@@ -778,13 +778,13 @@ namespace Zenvitor.AirPlayer
         }
 
         /// <summary>
-        /// Ignored unless this form or one of its bars has focus. It acts only on transitions:
+        /// Ignored unless the focus is within this form or one of its bars. It acts only on transitions:
         /// entering the bounds shows both bars when windowed with a session, and leaving lets
         /// CheckToolStatusShow hide them.
         /// </summary>
         private void mousePosTimer_Tick(object sender, EventArgs e)
         {
-            if (!this.Focused && !mainToolFrom.Focused && !mainStatusForm.Focused)
+            if (!this.ContainsFocus && !mainToolFrom.ContainsFocus && !mainStatusForm.ContainsFocus)
             {
                 return;
             }

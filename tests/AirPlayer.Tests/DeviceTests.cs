@@ -128,6 +128,27 @@ namespace Zenvitor.AirPlayer.Tests
         }
 
         [Fact]
+        public void HiddenToolbarShowsAgainWhenTheMouseComesBackIntoTheWindow()
+        {
+            using (DeviceSession s = Start())
+            {
+                Rectangle main = Mirror(s);
+                long bar = 0;
+                Assert.True(Desktop.Wait(() => (bar = s.ToolBar) != 0 && s.Desktop.IsViewable(bar)));
+                s.Desktop.MoveMouse(Centre(s.Desktop.Bounds(bar)));
+                Thread.Sleep(500);
+                s.Desktop.MoveMouse(Centre(s.ContentBounds));
+                Assert.True(Desktop.Wait(() => !s.Desktop.IsViewable(bar), 10), "the toolbar did not hide");
+                s.Desktop.MoveMouse(new Point(main.Right + 50, main.Y));
+                Thread.Sleep(1000);
+                s.Desktop.MoveMouse(Centre(s.ContentBounds));
+                Assert.True(Desktop.Wait(() => s.Desktop.IsViewable(bar), 10), "the toolbar did not show again");
+                s.Desktop.ClickCenter(s.ToolButtons()[3]);
+                Assert.True(s.App.WaitForLog("Connection: 7, type: MIRROR, status: DISCONNECT."), s.App.Log);
+            }
+        }
+
+        [Fact]
         public void PlayShowsTheVideoLandscape()
         {
             using (DeviceSession s = Start())
