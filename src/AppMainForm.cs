@@ -68,7 +68,7 @@ namespace Zenvitor.AirPlayer
         /// </summary>
         private void DownloadUpdate(string url)
         {
-            DownloadHelper downloader = new DownloadHelper(url, Path.Combine(Path.GetTempPath(), Path.GetFileName(new Uri(url).LocalPath)));
+            DownloadHelper downloader = new DownloadHelper(url, Path.Combine(Path.GetTempPath(), Path.GetFileName(url.Split('?')[0])));
             downloader.ProgressChanged += (s, e) => SafeInvokeCallback(() =>
             {
                 Text = string.Format("{0} - {1}%", App.Name, e.Total > 0 ? e.Cur * 100 / e.Total : 0);

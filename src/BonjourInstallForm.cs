@@ -42,7 +42,7 @@ namespace Zenvitor.AirPlayer
             CancelButton = btnCancel;
 
             string url = Ini.Get("Main", "BonjourInstallerUrl", Urls.BonjourInstaller);
-            downloader = new DownloadHelper2(url, Path.Combine(Path.GetTempPath(), Path.GetFileName(new Uri(url).LocalPath)));
+            downloader = new DownloadHelper2(url, Path.Combine(Path.GetTempPath(), Path.GetFileName(url.Split('?')[0])));
             downloader.ProgressChanged += (s, e) => SafeInvokeCallback(() =>
             {
                 progressBar.Value = e.Total > 0 ? (int)(e.Cur * 100 / e.Total) : 0;

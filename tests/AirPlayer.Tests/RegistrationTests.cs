@@ -100,24 +100,37 @@ namespace Zenvitor.AirPlayer.Tests
             Assert.Contains(Lang.Get(messageKey).Replace("[#version#]", "99.0"), seen[0]);
         }
 
-        [Fact]
-        public void AcceptedUpdateThatFailsToDownloadSaysSo()
+        [Theory]
+        [InlineData(true)]
+        [InlineData(false)]
+        public void AcceptedUpdateThatFailsToDownloadSaysSo(bool withAddress)
         {
             string empty = Path.Combine(Ui.ConfigHome, "empty-setup.exe");
             Directory.CreateDirectory(Ui.ConfigHome);
             File.WriteAllText(empty, "");
             string manifest = Path.Combine(Ui.ConfigHome, "manifest-empty.txt");
-            File.WriteAllText(manifest, "version=99.0\nurl=" + new Uri(empty).AbsoluteUri + "\n");
+            File.WriteAllText(manifest, "version=99.0\n" + (withAddress ? "url=" + new Uri(empty).AbsoluteUri + "\n" : ""));
             UpdateChecker.ManifestAddress = manifest;
+            Logger.Initialize();
+            long logStart = new FileInfo(Config.LogFile).Length;
             var seen = Ui.Answer(() =>
             {
                 AppMainForm form = new AppMainForm();
                 IntPtr handle = form.Handle;
                 Ui.Call(form, "CheckUpdate", true);
-            }, f => ((Button)f.AcceptButton).PerformClick(), 2);
+            }, f => ((Button)f.AcceptButton).PerformClick(), withAddress ? 2 : 1);
 
-            Assert.Equal(2, seen.Count);
-            Assert.Contains(Lang.Get("DownloadFailed"), seen[1]);
+            if (withAddress)
+            {
+                Assert.Equal(2, seen.Count);
+                Assert.Contains(Lang.Get("DownloadFailed"), seen[1]);
+            }
+            else
+            {
+                // Without an address the helper's own check runs and logs it; nothing else shows.
+                Assert.True(Desktop.Wait(() => File.ReadAllText(Config.LogFile).Substring((int)logStart).Contains("Can't start download, url is empty."), 10));
+                Assert.Single(seen);
+            }
         }
     }
 }
