@@ -4,7 +4,6 @@
  */
 using System;
 using System.Diagnostics;
-using System.IO;
 using System.Windows.Forms;
 using Zenvitor.AirPlayer.BaseForms;
 using Zenvitor.CommUtilities;
@@ -68,7 +67,7 @@ namespace Zenvitor.AirPlayer
         /// </summary>
         private void DownloadUpdate(string url)
         {
-            DownloadHelper downloader = new DownloadHelper(url, Path.Combine(Path.GetTempPath(), Path.GetFileName(url.Split('?')[0])));
+            DownloadHelper downloader = new DownloadHelper(url, FileDirectoryHelper.GetDownloadFilePath(url));
             downloader.ProgressChanged += (s, e) => SafeInvokeCallback(() =>
             {
                 Text = string.Format("{0} - {1}%", App.Name, e.Total > 0 ? e.Cur * 100 / e.Total : 0);

@@ -6,7 +6,6 @@
 using System;
 using System.Diagnostics;
 using System.Drawing;
-using System.IO;
 using System.Windows.Forms;
 using Zenvitor.AirPlayer.Controls;
 using Zenvitor.CommUtilities;
@@ -42,7 +41,7 @@ namespace Zenvitor.AirPlayer
             CancelButton = btnCancel;
 
             string url = Ini.Get("Main", "BonjourInstallerUrl", Urls.BonjourInstaller);
-            downloader = new DownloadHelper2(url, Path.Combine(Path.GetTempPath(), Path.GetFileName(url.Split('?')[0])));
+            downloader = new DownloadHelper2(url, FileDirectoryHelper.GetDownloadFilePath(url));
             downloader.ProgressChanged += (s, e) => SafeInvokeCallback(() =>
             {
                 progressBar.Value = e.Total > 0 ? (int)(e.Cur * 100 / e.Total) : 0;

@@ -37,6 +37,15 @@ namespace Zenvitor.AirPlayer
         }
 
         /// <summary>
+        /// Where a download from url is saved: the system's temp folder, under the address's file
+        /// name without its query.
+        /// </summary>
+        public static string GetDownloadFilePath(string url)
+        {
+            return Path.Combine(Path.GetTempPath(), Path.GetFileName(url.Split('?')[0]));
+        }
+
+        /// <summary>
         /// 打开文件夹
         /// </summary>
         public static void OpenDirectory(string dirPath, string targetFile = "")
