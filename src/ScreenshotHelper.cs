@@ -23,12 +23,7 @@ namespace Zenvitor.AirPlayer
 		public static string GetOutputFilePath()
 		{
 			DateTime dt = DateTime.Now;
-			string format = (AppConfig.OutputImageFileFormat ?? "").Trim().ToLowerInvariant();
-			if (!ImageFormats.ContainsKey(format))
-			{
-				format = "png";
-			}
-			string fileName = String.Format("{0:d4}{1:d2}{2:d2}_{3:d2}{4:d2}{5:d2}.{6}", dt.Year, dt.Month, dt.Day, dt.Hour, dt.Minute, dt.Second, format);
+			string fileName = String.Format("{0:d4}{1:d2}{2:d2}_{3:d2}{4:d2}{5:d2}.{6}", dt.Year, dt.Month, dt.Day, dt.Hour, dt.Minute, dt.Second, OutputFormatName);
 			return Path.Combine(AppConfig.OutputAutoSaveDir, fileName);
 		}
 
@@ -39,8 +34,19 @@ namespace Zenvitor.AirPlayer
 		/// </summary>
 		public static ImageFormat GetOutputImageFormat()
 		{
-			ImageFormat format;
-			return ImageFormats.TryGetValue((AppConfig.OutputImageFileFormat ?? "").Trim().ToLowerInvariant(), out format) ? format : ImageFormat.Png;
+			return ImageFormats[OutputFormatName];
+		}
+
+		/// <summary>
+		/// AppConfig.OutputImageFileFormat lower-cased when ImageFormats knows it, else png.
+		/// </summary>
+		private static string OutputFormatName
+		{
+			get
+			{
+				string format = (AppConfig.OutputImageFileFormat ?? "").Trim().ToLowerInvariant();
+				return ImageFormats.ContainsKey(format) ? format : "png";
+			}
 		}
 
 		private static readonly Dictionary<string, ImageFormat> ImageFormats = new Dictionary<string, ImageFormat>
