@@ -58,18 +58,6 @@ namespace Zenvitor.AirPlayer
 	/// </summary>
 	public enum ShowWindowCommand
 	{
-		Hide = 0,
-		Normal = 1,
-		ShowMinimized = 2,
-		Maximize = 3,
-		ShowMaximized = 3,
-		ShowNoActivate = 4,
-		Show = 5,
-		Minimize = 6,
-		ShowMinNoActive = 7,
-		ShowNA = 8,
-		Restore = 9,
-		ShowDefault = 10,
-		ForceMinimize = 11
+		ShowNoActivate = 4
 	}
 }

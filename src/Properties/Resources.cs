@@ -14,8 +14,6 @@ namespace Zenvitor.AirPlayer.Properties
         /// <summary>
         /// The nine-patch image of the window shadow.
         /// </summary>
-        public static Bitmap form_shadow { get { return formShadow; } }
-
-        private static readonly Bitmap formShadow = new Bitmap(32, 32);
+        public static readonly Bitmap form_shadow = new Bitmap(32, 32);
     }
 }
