@@ -71,6 +71,8 @@ namespace Zenvitor.AirPlayer
 				catch (Exception ex)
 				{
 					Logger.Error("Error in downloading: " + ex.Message);
+					this.Downloading = false;
+					this.DownloadFailed(this, EventArgs.Empty);
 				}
 			});
 			downloadThread.Start();
@@ -100,6 +102,7 @@ namespace Zenvitor.AirPlayer
 			{
 				//Unknow length
 				Logger.Warn("Total bytes is 0.");
+				resp.Close();
 				this.DownloadFailed(this, EventArgs.Empty);
 				this.Downloading = false;
 				return;

@@ -100,16 +100,18 @@ namespace Zenvitor.AirPlayer.Tests
             Assert.Contains(Lang.Get(messageKey).Replace("[#version#]", "99.0"), seen[0]);
         }
 
+        /// <summary>An empty file, a missing one (the request fails), or no address at all.</summary>
         [Theory]
-        [InlineData(true)]
-        [InlineData(false)]
-        public void AcceptedUpdateThatFailsToDownloadSaysSo(bool withAddress)
+        [InlineData("empty-setup.exe")]
+        [InlineData("missing-setup.exe")]
+        [InlineData(null)]
+        public void AcceptedUpdateThatFailsToDownloadSaysSo(string setup)
         {
-            string empty = Path.Combine(Ui.ConfigHome, "empty-setup.exe");
+            bool withAddress = setup != null;
             Directory.CreateDirectory(Ui.ConfigHome);
-            File.WriteAllText(empty, "");
+            File.WriteAllText(Path.Combine(Ui.ConfigHome, "empty-setup.exe"), "");
             string manifest = Path.Combine(Ui.ConfigHome, "manifest-empty.txt");
-            File.WriteAllText(manifest, "version=99.0\n" + (withAddress ? "url=" + new Uri(empty).AbsoluteUri + "\n" : ""));
+            File.WriteAllText(manifest, "version=99.0\n" + (withAddress ? "url=" + new Uri(Path.Combine(Ui.ConfigHome, setup)).AbsoluteUri + "\n" : ""));
             UpdateChecker.ManifestAddress = manifest;
             Logger.Initialize();
             long logStart = new FileInfo(Config.LogFile).Length;
