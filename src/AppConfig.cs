@@ -261,6 +261,7 @@ namespace Zenvitor.AirPlayer
             RecVideoQuality = CommUtilities.Ini.Get("Recording", "VideoQuality", "Standard");
             RecAudioInput = CommUtilities.Ini.Get("Recording", "AudioInput", "");
             RecOpenFolderOnFinish = CommUtilities.Ini.Get("Recording", "OpenFolderOnFinish", true);
+            RecAutoStartAfterRotate = CommUtilities.Ini.Get("Recording", "AutoStartAfterRotate", true);
         }
 
         public static void SaveConfig()
@@ -289,6 +290,7 @@ namespace Zenvitor.AirPlayer
             CommUtilities.Ini.Write("Recording", "VideoQuality", RecVideoQuality);
             CommUtilities.Ini.Write("Recording", "AudioInput", RecAudioInput);
             CommUtilities.Ini.Write("Recording", "OpenFolderOnFinish", RecOpenFolderOnFinish);
+            CommUtilities.Ini.Write("Recording", "AutoStartAfterRotate", RecAutoStartAfterRotate);
         }
 
         private static void LoadOutputFolder(string specOutputFolder)
@@ -341,7 +343,7 @@ namespace Zenvitor.AirPlayer
                 }
                 catch
                 {
-
+                    return;
                 }
             }
             try

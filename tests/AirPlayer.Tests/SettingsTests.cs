@@ -44,14 +44,16 @@ namespace Zenvitor.AirPlayer.Tests
             AppConfig.RecVideoQuality = "High";
             AppConfig.RecAudioInput = "Recording";
             AppConfig.RecOpenFolderOnFinish = false;
+            AppConfig.RecAutoStartAfterRotate = false;
             AppConfig.SaveConfig();
 
             // The saved folder wins over a later -outFolder.
             AppConfig.AppLanguage = "";
+            AppConfig.RecAutoStartAfterRotate = true;
             AppConfig.LoadConfig(Path.Combine(root, "other"), appFolder);
-            Assert.Equal(new object[] { "German", false, true, true, "IPHONE6", 1, "AVI", "High", "Recording", false, outFolder },
+            Assert.Equal(new object[] { "German", false, true, true, "IPHONE6", 1, "AVI", "High", "Recording", false, false, outFolder },
                 new object[] { AppConfig.AppLanguage, AppConfig.AppExitConfirm, AppConfig.AppFullscreenOnShow, AppConfig.AppTopmostOnShow, AppConfig.AppViewQuality, AppConfig.AppRenderMode,
-                    AppConfig.OutputVideoFileFormat, AppConfig.RecVideoQuality, AppConfig.RecAudioInput, AppConfig.RecOpenFolderOnFinish, AppConfig.OutputAutoSaveDir });
+                    AppConfig.OutputVideoFileFormat, AppConfig.RecVideoQuality, AppConfig.RecAudioInput, AppConfig.RecOpenFolderOnFinish, AppConfig.RecAutoStartAfterRotate, outFolder });
         }
 
         [Theory]
