@@ -415,11 +415,8 @@ namespace Zenvitor.AirPlayer
             {
                 var titleRect = GetTitleRect();
                 needTitleTooltip = e.Graphics.MeasureString(Text, Fonts.Font14, 10000, titleTextFormat).Width > titleRect.Width;
-                if (!needTitleTooltip)
-                {
-                    titleRect.Y += 2;
-                    e.Graphics.DrawString(Text, Fonts.Font14, WinTitleBrush, titleRect, titleTextFormat);
-                }
+                titleRect.Y += 2;
+                e.Graphics.DrawString(Text, Fonts.Font14, WinTitleBrush, titleRect, titleTextFormat);
             }
             DrawButtons(e.Graphics);
             if (!CanFocus)

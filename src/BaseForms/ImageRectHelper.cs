@@ -118,8 +118,8 @@ namespace Zenvitor.AirPlayer.BaseForms
             rd = new Rectangle(dst_x + r.Width - lr.Width - radius, dst_y, lr.Width + radius, lr.Top + radius);
             g.DrawImage(img, rd, rs, GraphicsUnit.Pixel);
 
-            rs = new Rectangle(img_x + img.Width - lr.Width - radius, img_y + lr.Top + radius, lr.Width, img.Height - lr.Top - lr.Height - radius * 2);
-            rd = new Rectangle(dst_x + r.Width - lr.Width - radius, dst_y + lr.Top + radius, lr.Width, r.Height - lr.Top - lr.Height - radius * 2);
+            rs = new Rectangle(img_x + img.Width - lr.Width, img_y + lr.Top + radius, lr.Width, img.Height - lr.Top - lr.Height - radius * 2);
+            rd = new Rectangle(dst_x + r.Width - lr.Width, dst_y + lr.Top + radius, lr.Width, r.Height - lr.Top - lr.Height - radius * 2);
             g.DrawImage(img, rd, rs, GraphicsUnit.Pixel);
 
             rs = new Rectangle(img_x + img.Width - lr.Width - radius, img_y + img.Height - lr.Height - radius, lr.Width + radius, lr.Height + radius);

@@ -1,8 +1,8 @@
 /*
  * Panel that hides itself about two seconds after the mouse leaves it, when EnableAutoShowHide is
  * set. Leaving starts a one-second timer and resets a tick counter, entering stops the timer, and
- * the second tick hides the panel. AutoShow shows or hides the panel directly, under the same
- * flag.
+ * the second tick with the mouse off the panel hides it. AutoShow shows or hides the panel
+ * directly, under the same flag.
  */
 using System;
 using System.ComponentModel;
@@ -65,8 +65,8 @@ namespace Zenvitor.AirPlayer.Controls
         }
 
         /// <summary>
-        /// Counts ticks since the last leave. Example: the mouse leaves at 0 s, the tick at 1 s
-        /// makes 1, and the tick at 2 s makes 2 and hides the panel.
+        /// Counts ticks since the last leave with the mouse off the panel. Example: the mouse
+        /// leaves at 0 s, the tick at 1 s makes 1, and the tick at 2 s makes 2 and hides the panel.
         /// </summary>
         private int autoHideTickCount = 0;
         protected override void OnMouseLeave(EventArgs e)
@@ -79,6 +79,13 @@ namespace Zenvitor.AirPlayer.Controls
 
         private void autoHideTimer_Tick(object sender, EventArgs e)
         {
+            // The panel also gets MouseLeave when the mouse moves onto one of its child controls,
+            // so the count starts again while the cursor is still over the panel.
+            if (RectangleToScreen(ClientRectangle).Contains(Control.MousePosition))
+            {
+                autoHideTickCount = 0;
+                return;
+            }
             autoHideTickCount++;
             if (autoHideTickCount == 2)
             {

@@ -12,8 +12,9 @@ namespace Zenvitor.AirPlayer.Tests
     /// <summary>
     /// The rules the device jobs rest on, on MainForm.Instance in this process: the one-session
     /// rule of OnAirplayReprotConnectInfo and what it shows, UpdateWindowLayout's limits,
-    /// GetWindowPixel's mapping, the header's topmost button, and a second start's WM_COPYDATA
-    /// (SHOW_MAIN_WINDOW) built here, since Mono does not carry it between processes.
+    /// GetWindowPixel's mapping, the header's topmost button and title, the frame drawing, the
+    /// auto-hiding panel, and a second start's WM_COPYDATA (SHOW_MAIN_WINDOW) built here, since
+    /// Mono does not carry it between processes.
     /// </summary>
     public class MainFormRuleTests
     {
@@ -246,6 +247,72 @@ namespace Zenvitor.AirPlayer.Tests
                 finally
                 {
                     form.TopMosted = before;
+                }
+            });
+        }
+
+        /// <summary>A title wider than its place in the header is drawn cut short, not left out.</summary>
+        [Fact]
+        public void HeaderDrawsATitleTooLongForItsPlace()
+        {
+            Ui.Run(() =>
+            {
+                using (AppMainForm form = new AppMainForm { Width = 400, Text = new string('W', 100) })
+                using (Bitmap header = new Bitmap(400, 40))
+                using (Graphics g = Graphics.FromImage(header))
+                {
+                    Call(form, "OnPaint", new PaintEventArgs(g, new Rectangle(0, 0, 400, 40)));
+                    Rectangle title = (Rectangle)Call(form, "GetTitleRect");
+                    Color background = header.GetPixel(title.X, title.Y);
+                    bool drawn = false;
+                    for (int x = title.Left; x < title.Right && !drawn; x++)
+                    {
+                        drawn = header.GetPixel(x, title.Y + title.Height / 2) != background;
+                    }
+                    Assert.True(drawn, "no title in " + title);
+                }
+            });
+        }
+
+        /// <summary>A frame drawn with rounded corners paints its right edge band at the edge, as the left one.</summary>
+        [Fact]
+        public void RoundedFramePaintsBothEdgeBands()
+        {
+            using (Bitmap frame = new Bitmap(40, 40))
+            using (Bitmap target = new Bitmap(40, 40))
+            using (Graphics g = Graphics.FromImage(target))
+            {
+                using (Graphics f = Graphics.FromImage(frame))
+                {
+                    f.Clear(Color.Red);
+                }
+                typeof(MainForm).Assembly.GetType("Zenvitor.AirPlayer.BaseForms.ImageRectHelper").GetMethod("DrawRect2")
+                    .Invoke(null, new object[] { g, frame, new Rectangle(0, 0, 40, 40), new Rectangle(8, 8, 8, 8), 4 });
+                Assert.Equal(new byte[] { 255, 255, 0 }, new[] { target.GetPixel(1, 20).A, target.GetPixel(38, 20).A, target.GetPixel(20, 20).A });
+            }
+        }
+
+        /// <summary>An auto-hiding panel stays while the mouse has only moved onto a control of its own.</summary>
+        [Fact]
+        public void AutoHidePanelStaysWhileTheMouseIsOnItsChild()
+        {
+            Ui.Run(() =>
+            {
+                using (Form form = new Form { StartPosition = FormStartPosition.Manual, Bounds = new Rectangle(100, 100, 300, 200) })
+                {
+                    Controls.AutoHidePanel panel = new Controls.AutoHidePanel { Dock = DockStyle.Fill, EnableAutoShowHide = true };
+                    Button child = new Button { Bounds = new Rectangle(20, 20, 100, 40) };
+                    panel.Controls.Add(child);
+                    form.Controls.Add(panel);
+                    form.Show();
+                    Cursor.Position = child.PointToScreen(new Point(50, 20));
+                    Application.DoEvents();
+                    Call(panel, "OnMouseLeave", EventArgs.Empty);
+                    for (DateTime end = DateTime.Now.AddSeconds(2.5); DateTime.Now < end; Thread.Sleep(50))
+                    {
+                        Application.DoEvents();
+                    }
+                    Assert.True(panel.Visible);
                 }
             });
         }
