@@ -41,12 +41,13 @@ namespace Zenvitor.AirPlayer
             }
             finally
             {
+                showingInstance?.Dispose();
                 showingInstance = null;
             }
         }
         
         string[] validAudioInputs = SystemOperation.IsXPorOlder() 
-                                    ? new[] { "AirPlay", "None", "Microphone" } 
+                                    ? new[] { "None", "Microphone" } 
                                     : RecordEnv.AudioInputs;
 
         public static T LoadItemsWithFix<T>(
@@ -276,6 +277,7 @@ namespace Zenvitor.AirPlayer
                     txtOutputFolder.Text = dlg.SelectedPath;
                 }
             }
+            dlg.Dispose();
         }
                 
         private void lnkTempSettings_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
