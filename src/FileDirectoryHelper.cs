@@ -202,7 +202,7 @@ namespace Zenvitor.AirPlayer
                     if (drive.DriveType == DriveType.Fixed || drive.DriveType == DriveType.Removable)
                     {
                         string driveName = drive.RootDirectory.FullName;
-                        if (!string.IsNullOrEmpty(driveName) && driveName[0] == path[0])
+                        if (!string.IsNullOrEmpty(driveName) && char.ToUpperInvariant(driveName[0]) == char.ToUpperInvariant(path[0]))
                         {
                             return true;
                         }

@@ -38,6 +38,7 @@ namespace Zenvitor.AirPlayer
                 {
                     MD5CryptoServiceProvider MD5 = new MD5CryptoServiceProvider();
                     byte[] bytes = MD5.ComputeHash(fileStream);
+                    MD5.Dispose();
 
                     fileStream.Close();
 

@@ -179,6 +179,7 @@ namespace Zenvitor.AirPlayer
                     Logger.ErrorFormat("Error in run bonjour install file, {0}, {1}.", process.StartInfo.FileName, ex.Message);
                     installResult = false;
                 }
+                process.Dispose();
             }
 
             if (!installResult)

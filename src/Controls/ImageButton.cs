@@ -387,14 +387,19 @@ namespace Zenvitor.AirPlayer.Controls
         }
 
         /// <summary>
-        /// Switching to custom mode clears the ToolTip component's text. Switching back hides the
-        /// custom form and gives the text to the ToolTip component again.
+        /// Switching to custom mode clears the ToolTip component's text and gives the text to the
+        /// custom form, if there is one. Switching back hides the custom form and gives the text to
+        /// the ToolTip component again.
         /// </summary>
         private void OnUseSystemToolTipChanged()
         {
             if (!UseSystemToolTip)
             {
                 toolTip.SetToolTip(this, "");
+                if (tipForm != null)
+                {
+                    tipForm.Text = TooltipText;
+                }
             }
             else
             {
@@ -411,6 +416,10 @@ namespace Zenvitor.AirPlayer.Controls
             if (disposing && (components != null))
             {
                 components.Dispose();
+            }
+            if (disposing && (tipForm != null))
+            {
+                tipForm.Dispose();
             }
             base.Dispose(disposing);
         }

@@ -57,6 +57,7 @@ namespace Zenvitor.AirPlayer.Controls
                 // not remove the icon.
                 if (value != null)
                 {
+                    disabledImage = ToolStripRenderer.CreateDisabledImage(value);
                     Image = Enabled ? value : disabledImage;
                 }
             }
