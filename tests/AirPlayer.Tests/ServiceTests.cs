@@ -84,7 +84,7 @@ namespace Zenvitor.AirPlayer.Tests
                     s.WaitStarted();
                     Assert.Contains("Start airplay ret: 1", s.App.Log);
                     // Under Mono ServiceController is not implemented: the helper answers "no service".
-                    Assert.Contains("Failed to list services", s.App.Log);
+                    Assert.True(s.App.WaitForLog("Failed to list services"), s.App.Log);
 
                     s.Desktop.ClickNamed("Start service");
                     Assert.True(s.App.WaitForLog("Failed to query service Bonjour Service"), s.App.Log);
