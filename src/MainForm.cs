@@ -391,14 +391,14 @@ namespace Zenvitor.AirPlayer
         {
             base.OnFullScreenedChanged();
             CheckToolStatusShow();
-            mainToolFrom.ShowButton(1, FullScreened);
+            mainToolFrom.ShowButton(MainToolForm.BTN_ID_FULLSCREEN, FullScreened);
             pnlContent.BackColor = FullScreened && (Mirroring || Playing) ? Color.Black : Color.White;
             if (!FullScreened)
             {
                 UpdateWindowLayout();
             }
             mainToolFrom.FullScreened = FullScreened;
-            mainToolFrom.UpdateToolButtonImages(Playing || Mirroring, 1);
+            mainToolFrom.UpdateToolButtonImages(Playing || Mirroring, MainToolForm.BTN_ID_FULLSCREEN);
             mainToolFrom.UpdateLayout();
             picView.EnableMouseMoving = !FullScreened;
         }
@@ -424,26 +424,26 @@ namespace Zenvitor.AirPlayer
         }
 
         /// <summary>
-        /// Button IDs are single bits: 1 full screen, 2 record, 4 screenshot, 8 folder, 16
-        /// disconnect. The value 31 used elsewhere covers all five. Unknown IDs are ignored.
+        /// Button IDs are MainToolForm's single-bit BTN_ID_ constants; BTN_ID_ALL covers all
+        /// five. Unknown IDs are ignored.
         /// </summary>
         private void mainToolFrom_ButtonClick(int buttonID)
         {
             switch (buttonID)
             {
-                case 2:
+                case MainToolForm.BTN_ID_RECORD:
                     OnBtnRecordClick();
                     break;
-                case 1:
+                case MainToolForm.BTN_ID_FULLSCREEN:
                     OnBtnFullScreenClick();
                     break;
-                case 4:
+                case MainToolForm.BTN_ID_SCREENSHOT:
                     OnBtnScreenshotClick();
                     break;
-                case 8:
+                case MainToolForm.BTN_ID_OPENFOLDER:
                     OnBtnOpenFolderClick();
                     break;
-                case 16:
+                case MainToolForm.BTN_ID_DISCONNECT:
                     OnBtnDisConnectMirrorClick();
                     break;
             }
@@ -468,7 +468,7 @@ namespace Zenvitor.AirPlayer
         /// </summary>
         private void OnBtnRecordClick()
         {
-            mainToolFrom.EnableButton(2, false);
+            mainToolFrom.EnableButton(MainToolForm.BTN_ID_RECORD, false);
             mainStatusForm.SetRecStatus("");
             if (RecordHelper.Recording)
             {
@@ -480,7 +480,7 @@ namespace Zenvitor.AirPlayer
             }
             if (!RecordHelper.Recording)
             {
-                mainToolFrom.EnableButton(2, true);
+                mainToolFrom.EnableButton(MainToolForm.BTN_ID_RECORD, true);
             }
         }
 
@@ -1064,9 +1064,9 @@ namespace Zenvitor.AirPlayer
         {
             SafeInvokeCallback(new BaseForm.FormCallback(() =>
             {
-                mainToolFrom.SetButtonTooltipText(2, Zenvitor.CommUtilities.Lang.Get("StopRecording", false, false));
-                mainToolFrom.UpdateToolButtonImages(Playing || Mirroring, 2);
-                mainToolFrom.EnableButton(2, true);
+                mainToolFrom.SetButtonTooltipText(MainToolForm.BTN_ID_RECORD, Zenvitor.CommUtilities.Lang.Get("StopRecording", false, false));
+                mainToolFrom.UpdateToolButtonImages(Playing || Mirroring, MainToolForm.BTN_ID_RECORD);
+                mainToolFrom.EnableButton(MainToolForm.BTN_ID_RECORD, true);
                 mainStatusForm.SetRecStatus(Zenvitor.CommUtilities.Lang.Get("Recording", false, false));
                 mainStatusForm.ShowRecIndicator(true);
             }));
@@ -1080,9 +1080,9 @@ namespace Zenvitor.AirPlayer
         {
             SafeInvokeCallback(new BaseForm.FormCallback(() =>
             {
-                mainToolFrom.SetButtonTooltipText(2, Zenvitor.CommUtilities.Lang.Get("StartRecording", false, false));
-                mainToolFrom.UpdateToolButtonImages(Playing || Mirroring, 2);
-                mainToolFrom.EnableButton(2, Mirroring && !Playing);
+                mainToolFrom.SetButtonTooltipText(MainToolForm.BTN_ID_RECORD, Zenvitor.CommUtilities.Lang.Get("StartRecording", false, false));
+                mainToolFrom.UpdateToolButtonImages(Playing || Mirroring, MainToolForm.BTN_ID_RECORD);
+                mainToolFrom.EnableButton(MainToolForm.BTN_ID_RECORD, Mirroring && !Playing);
                 mainStatusForm.SetRecStatus(Zenvitor.CommUtilities.Lang.Get("Ready", false, false));
                 mainStatusForm.ShowRecIndicator(false);
                 ShowErrorMessage(erroCode, message);
@@ -1110,9 +1110,9 @@ namespace Zenvitor.AirPlayer
             SafeInvokeCallback(new BaseForm.FormCallback(() =>
             {
                 StopRec(autoStartRecWhenStopped);
-                mainToolFrom.SetButtonTooltipText(2, Zenvitor.CommUtilities.Lang.Get("StartRecording", false, false));
-                mainToolFrom.UpdateToolButtonImages(Playing || Mirroring, 2);
-                mainToolFrom.EnableButton(2, Mirroring && !Playing);
+                mainToolFrom.SetButtonTooltipText(MainToolForm.BTN_ID_RECORD, Zenvitor.CommUtilities.Lang.Get("StartRecording", false, false));
+                mainToolFrom.UpdateToolButtonImages(Playing || Mirroring, MainToolForm.BTN_ID_RECORD);
+                mainToolFrom.EnableButton(MainToolForm.BTN_ID_RECORD, Mirroring && !Playing);
                 mainStatusForm.SetRecStatus("");
                 mainStatusForm.ShowRecIndicator(false);
             }));
@@ -1306,9 +1306,9 @@ namespace Zenvitor.AirPlayer
             {
                 StopRec(false);
             }
-            mainToolFrom.EnableButton(2, Mirroring && !Playing);
-            mainToolFrom.EnableButton(4, Mirroring || Playing);
-            mainToolFrom.EnableButton(16, Mirroring || Playing);
+            mainToolFrom.EnableButton(MainToolForm.BTN_ID_RECORD, Mirroring && !Playing);
+            mainToolFrom.EnableButton(MainToolForm.BTN_ID_SCREENSHOT, Mirroring || Playing);
+            mainToolFrom.EnableButton(MainToolForm.BTN_ID_DISCONNECT, Mirroring || Playing);
             if (Playing)
             {
                 if (AppConfig.AppFullscreenOnShow)
@@ -1321,7 +1321,7 @@ namespace Zenvitor.AirPlayer
                 }
             }
             mainToolFrom.DarkStyle = Playing || Mirroring;
-            mainToolFrom.UpdateToolButtonImages(Playing || Mirroring, 31);
+            mainToolFrom.UpdateToolButtonImages(Playing || Mirroring, MainToolForm.BTN_ID_ALL);
             mainStatusForm.DarkStyle = Playing || Mirroring;
             mainStatusForm.ShowTopLine = !Playing && !Mirroring;
             mainToolFrom.EnableAutoShowHide = Playing || Mirroring;
@@ -1334,13 +1334,13 @@ namespace Zenvitor.AirPlayer
         /// </summary>
         private void OnMirroringChanged()
         {
-            mainToolFrom.EnableButton(4, Mirroring || Playing);
-            mainToolFrom.EnableButton(16, Mirroring || Playing);
+            mainToolFrom.EnableButton(MainToolForm.BTN_ID_SCREENSHOT, Mirroring || Playing);
+            mainToolFrom.EnableButton(MainToolForm.BTN_ID_DISCONNECT, Mirroring || Playing);
             if (RecordHelper.Recording && !Mirroring)
             {
                 StopRec(false);
             }
-            mainToolFrom.EnableButton(2, Mirroring && !Playing);
+            mainToolFrom.EnableButton(MainToolForm.BTN_ID_RECORD, Mirroring && !Playing);
             if (Mirroring)
             {
                 if (AppConfig.AppFullscreenOnShow)
@@ -1353,7 +1353,7 @@ namespace Zenvitor.AirPlayer
                 }
             }
             mainToolFrom.DarkStyle = Playing || Mirroring;
-            mainToolFrom.UpdateToolButtonImages(Playing || Mirroring, 31);
+            mainToolFrom.UpdateToolButtonImages(Playing || Mirroring, MainToolForm.BTN_ID_ALL);
             mainStatusForm.DarkStyle = Playing || Mirroring;
             mainStatusForm.ShowTopLine = !Playing && !Mirroring;
             mainToolFrom.EnableAutoShowHide = Playing || Mirroring;
