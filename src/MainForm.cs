@@ -845,10 +845,10 @@ namespace Zenvitor.AirPlayer
                     {
                         Logger.Error("Error in stopping airplay: " + ex.Message);
                     }
-                    SafeInvokeCallback(new BaseForm.FormCallback(() =>
+                    SafeInvokeCallback(() =>
                     {
                         OnAirPlayStartFailed(ret);
-                    }));
+                    });
                 }
             });
             thread.Start();
@@ -923,13 +923,13 @@ namespace Zenvitor.AirPlayer
             WindowShowStruct wss = winShowStruct;
             if (wss.iScreenW > 0 && wss.iScreenH > 0)
             {
-                SafeInvokeCallback(new BaseForm.FormCallback(() =>
+                SafeInvokeCallback(() =>
                 {
                     DeviceWinStatus = wss.eWindowStatus;
                     ShowScreenSize = new Size(wss.iScreenW, wss.iScreenH);
                     pnlPicView.Visible = true;
                     browserLocal.Visible = browserMain.Visible = false;
-                }));
+                });
             }
         }
 
@@ -971,10 +971,10 @@ namespace Zenvitor.AirPlayer
                 airPlaySessionID = id;
             }
             Logger.InfoFormat("Connection: {0}, type: {1}, status: {2}.", id, DescHelper.GetConnectTypeDesc(type), DescHelper.GetConnectStatusDesc(status));
-            SafeInvokeCallback(new BaseForm.FormCallback(() =>
+            SafeInvokeCallback(() =>
             {
                 OnDeviceConnectInfoChanged(type, status, id);
-            }));
+            });
             return 1;
         }
 
@@ -1062,14 +1062,14 @@ namespace Zenvitor.AirPlayer
         /// </summary>
         private void OnRecStart(string sessionID)
         {
-            SafeInvokeCallback(new BaseForm.FormCallback(() =>
+            SafeInvokeCallback(() =>
             {
                 mainToolFrom.SetButtonTooltipText(MainToolForm.BTN_ID_RECORD, Zenvitor.CommUtilities.Lang.Get("StopRecording", false, false));
                 mainToolFrom.UpdateToolButtonImages(Playing || Mirroring, MainToolForm.BTN_ID_RECORD);
                 mainToolFrom.EnableButton(MainToolForm.BTN_ID_RECORD, true);
                 mainStatusForm.SetRecStatus(Zenvitor.CommUtilities.Lang.Get("Recording", false, false));
                 mainStatusForm.ShowRecIndicator(true);
-            }));
+            });
         }
 
         /// <summary>
@@ -1078,7 +1078,7 @@ namespace Zenvitor.AirPlayer
         /// </summary>
         private void OnRecError(string sessionID, Zenvitor.Utils.Record.enumErrorCode erroCode, string message)
         {
-            SafeInvokeCallback(new BaseForm.FormCallback(() =>
+            SafeInvokeCallback(() =>
             {
                 mainToolFrom.SetButtonTooltipText(MainToolForm.BTN_ID_RECORD, Zenvitor.CommUtilities.Lang.Get("StartRecording", false, false));
                 mainToolFrom.UpdateToolButtonImages(Playing || Mirroring, MainToolForm.BTN_ID_RECORD);
@@ -1086,7 +1086,7 @@ namespace Zenvitor.AirPlayer
                 mainStatusForm.SetRecStatus(Zenvitor.CommUtilities.Lang.Get("Ready", false, false));
                 mainStatusForm.ShowRecIndicator(false);
                 ShowErrorMessage(erroCode, message);
-            }));
+            });
         }
 
         /// <summary>
@@ -1094,11 +1094,11 @@ namespace Zenvitor.AirPlayer
         /// </summary>
         private void OnRecRecording(string sessionID, long millisecond, long dataSize)
         {
-            SafeInvokeCallback(new BaseForm.FormCallback(() =>
+            SafeInvokeCallback(() =>
             {
                 string status = string.Format("{0}:{1}", Zenvitor.CommUtilities.Lang.Get("Recording", false, false), TimeHelper.SecondToFormattedTime(millisecond / 1000L));
                 mainStatusForm.SetRecStatus(status);
-            }));
+            });
         }
 
         /// <summary>
@@ -1107,7 +1107,7 @@ namespace Zenvitor.AirPlayer
         /// </summary>
         private void OnRecStopped(string sessionID, Zenvitor.Utils.Record.enumRecStopType stopType, string outputFile)
         {
-            SafeInvokeCallback(new BaseForm.FormCallback(() =>
+            SafeInvokeCallback(() =>
             {
                 StopRec(autoStartRecWhenStopped);
                 mainToolFrom.SetButtonTooltipText(MainToolForm.BTN_ID_RECORD, Zenvitor.CommUtilities.Lang.Get("StartRecording", false, false));
@@ -1115,7 +1115,7 @@ namespace Zenvitor.AirPlayer
                 mainToolFrom.EnableButton(MainToolForm.BTN_ID_RECORD, Mirroring && !Playing);
                 mainStatusForm.SetRecStatus("");
                 mainStatusForm.ShowRecIndicator(false);
-            }));
+            });
         }
 
         /// <summary>
@@ -1126,11 +1126,11 @@ namespace Zenvitor.AirPlayer
         {
             if (!RecordHelper.Recording)
             {
-                SafeInvokeCallback(new BaseForm.FormCallback(() =>
+                SafeInvokeCallback(() =>
                 {
                     string status = string.Format("{0} {1}%", Zenvitor.CommUtilities.Lang.Get("Processing", false, false), percent);
                     mainStatusForm.SetRecStatus(status);
-                }));
+                });
             }
         }
 
@@ -1142,10 +1142,10 @@ namespace Zenvitor.AirPlayer
         {
             if (!RecordHelper.Recording)
             {
-                SafeInvokeCallback(new BaseForm.FormCallback(() =>
+                SafeInvokeCallback(() =>
                 {
                     mainStatusForm.SetRecStatus(Zenvitor.CommUtilities.Lang.Get("Ready", false, false));
-                }));
+                });
             }
             if (AutoStartRecWhenStopped)
             {
