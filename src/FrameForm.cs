@@ -56,8 +56,8 @@ namespace Zenvitor.AirPlayer
             {
                 titleAlign = value;
                 titleTextFormat.LineAlignment = StringAlignment.Center;
-                titleTextFormat.Alignment     = (StringAlignment)((titleAlign == TextAlign.Center) ? StringAlignment.Center :
-                                                                  ((titleAlign == TextAlign.Left) ? StringAlignment.Near : StringAlignment.Far));
+                titleTextFormat.Alignment     = (titleAlign == TextAlign.Center) ? StringAlignment.Center :
+                                                ((titleAlign == TextAlign.Left) ? StringAlignment.Near : StringAlignment.Far);
                 titleTextFormat.Trimming      = StringTrimming.EllipsisCharacter;
             }
         }
@@ -571,9 +571,8 @@ namespace Zenvitor.AirPlayer
 
         private bool WmNcHitTest(ref Message m)
         {
-            IntPtr param   = m.LParam;
-            int i          = param.ToInt32();
-            var pt         = new Point(LOWORD(i), HIWORD(i));
+            int lParam     = m.LParam.ToInt32();
+            var pt         = new Point(LOWORD(lParam), HIWORD(lParam));
             pt             = this.PointToClient(pt);
 
             Rectangle rect  = GetTitleRect();

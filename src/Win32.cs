@@ -215,7 +215,7 @@ namespace Zenvitor.AirPlayer
 
 		public SafeSelectObjectHandle SelectObject(SafeHandle newHandle)
 		{
-			return new SafeSelectObjectHandle((SafeDCHandle)this, newHandle);
+			return new SafeSelectObjectHandle(this, newHandle);
 		}
 
 		protected override bool ReleaseHandle()

@@ -72,7 +72,7 @@ namespace Zenvitor.AirPlayer.BaseForms
                 oldBits = Win32.SelectObject(memDc, hBitmap);
 
                 blend.BlendOp = Win32.AC_SRC_OVER;
-                blend.SourceConstantAlpha = byte.Parse("255");
+                blend.SourceConstantAlpha = 255;
                 blend.AlphaFormat = Win32.AC_SRC_ALPHA;
                 blend.BlendFlags = 0;
 
