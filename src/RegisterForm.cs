@@ -96,8 +96,8 @@ namespace Zenvitor.AirPlayer
             else if (txtCode.Visible)
                 txtCode.Focus();
 
-            txtEmail.VisibleChanged += (h, g) => { if (txtEmail.Visible) txtEmail.Focus(); };
-            txtCode.VisibleChanged += (i, g) => { if (txtCode.Visible && !txtEmail.Visible) txtCode.Focus(); };
+            txtEmail.VisibleChanged += (s, args) => { if (txtEmail.Visible) txtEmail.Focus(); };
+            txtCode.VisibleChanged += (s, args) => { if (txtCode.Visible && !txtEmail.Visible) txtCode.Focus(); };
         }
 
         private void btnRegister_Click(object sender, EventArgs e)

@@ -88,7 +88,7 @@ namespace Zenvitor.AirPlayer
 		{
 			base.OnLoad(e);
 
-			this.SizeChanged += (h, g) =>
+			this.SizeChanged += (s, args) =>
 			{
 				this.lblSeperator.Width = this.ClientSize.Width - this.lblSeperator.Left * 2;
 				this.lblSeperator.Height = 1;
@@ -113,7 +113,7 @@ namespace Zenvitor.AirPlayer
 			else
 			{
 				var regForm = new RegisterForm();
-				regForm.FormClosed += (h, g) =>
+				regForm.FormClosed += (s, args) =>
 				{
 					this.TopMost = topMosted;
 				};

@@ -35,7 +35,7 @@ namespace Zenvitor.AirPlayer.BaseForms
             }
         }
         
-        public event EventHandler EnableSafeCloseChanged = (e, g) => { };
+        public event EventHandler EnableSafeCloseChanged = (s, args) => { };
         private bool canUserClose = true;
 
         public BaseForm()

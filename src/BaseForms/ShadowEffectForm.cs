@@ -48,23 +48,23 @@ namespace Zenvitor.AirPlayer.BaseForms
                 return;
 
             // Sets the offset again once the form is shown, in case showing moved the window.
-            this.Shown += (e, g) =>
+            this.Shown += (s, args) =>
             {
                 Location = new Point(ownerForm.Left - shadowSize.Left, ownerForm.Top - shadowSize.Top);
             };
 
-            ownerForm.LocationChanged += (e, g) =>
+            ownerForm.LocationChanged += (s, args) =>
             {
                 Location = new Point(ownerForm.Left - shadowSize.Left, ownerForm.Top - shadowSize.Top);
             };
-            ownerForm.Resize += (e, g) =>
+            ownerForm.Resize += (s, args) =>
             {
                 this.Width = ownerForm.Width + shadowSize.Horizontal;
                 this.Height = ownerForm.Height + shadowSize.Vertical;
 
                 UpdateWindow();
             };
-            ownerForm.VisibleChanged += (e, g) =>
+            ownerForm.VisibleChanged += (s, args) =>
             {
                 this.Visible = ownerForm.Visible;
             };

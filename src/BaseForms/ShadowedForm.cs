@@ -30,7 +30,7 @@ namespace Zenvitor.AirPlayer.BaseForms
                 // change. The null check makes this happen only once.
                 shadow = new ShadowEffectForm(this);
                 shadow.DisableUserClose = DisableUserClose;
-                EnableSafeCloseChanged += (h, g) =>
+                EnableSafeCloseChanged += (s, args) =>
                 {
                     shadow.DisableUserClose = DisableUserClose;
                 };

@@ -25,9 +25,9 @@ namespace Zenvitor.AirPlayer.Controls
         [DefaultValue(false)]
         public bool EnableMouseMoving { get; set; }
 
-        public event EventHandler MouseDownMovingBegin = (e, g) => { };
-        public event EventHandler MouseDownMovingEnd = (e, g) => { };
-        public event EventHandler MouseDownMoving = (e, g) => { };
+        public event EventHandler MouseDownMovingBegin = (s, args) => { };
+        public event EventHandler MouseDownMovingEnd = (s, args) => { };
+        public event EventHandler MouseDownMoving = (s, args) => { };
 
         public DisplayCtrl()
             : base()
