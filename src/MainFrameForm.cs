@@ -185,12 +185,12 @@ namespace Zenvitor.AirPlayer
                 this.MouseHoverBtnFullScreen = !this.MouseHoverBtnTopMost && this.GetFullScreenButtonRect(false).Contains(e.Location);
                 this.MouseHoverBtnMenu = !this.MouseHoverBtnTopMost && !this.MouseHoverBtnFullScreen && this.GetMenuButtonRect(false).Contains(e.Location);
             }
-            var overOt = overOperBtn || this.MouseHoverBtnTopMost || this.MouseHoverBtnFullScreen || this.MouseHoverBtnMenu;
+            var overOtherButton = overOperBtn || this.MouseHoverBtnTopMost || this.MouseHoverBtnFullScreen || this.MouseHoverBtnMenu;
             // Message and account are considered only when no other button is hovered.
             // GetMessageButtonRect is empty when messages are hidden, so Contains is false there
             // too.
-            this.MouseHoverBtnMessage = Account.ShowAcountMessages && !overOt && this.GetMessageButtonRect(false).Contains(e.Location);
-            this.MouseHoverBtnAccount = Account.UseAccount && !overOt
+            this.MouseHoverBtnMessage = Account.ShowAcountMessages && !overOtherButton && this.GetMessageButtonRect(false).Contains(e.Location);
+            this.MouseHoverBtnAccount = Account.UseAccount && !overOtherButton
                  && !this.MouseHoverBtnMessage && this.GetAccountButtonRect(false).Contains(e.Location);
         }
 
@@ -289,20 +289,20 @@ namespace Zenvitor.AirPlayer
             }
             // While FullScreened the NormalScreen image set is used, matching the "Restore"
             // tooltip chosen in UpdateButtonTip.
-            Image fullStrip = FullScreened ? ResMgr.Table.HeaderNormalScreenBtnNormal : ResMgr.Table.HeaderFullScreenBtnNormal;
+            Image fullScreenImage = FullScreened ? ResMgr.Table.HeaderNormalScreenBtnNormal : ResMgr.Table.HeaderFullScreenBtnNormal;
             if (mouseDownBtnFullScreen)
             {
-                fullStrip = FullScreened ? ResMgr.Table.HeaderNormalScreenBtnDown : ResMgr.Table.HeaderFullScreenBtnDown;
+                fullScreenImage = FullScreened ? ResMgr.Table.HeaderNormalScreenBtnDown : ResMgr.Table.HeaderFullScreenBtnDown;
                 e.Graphics.FillRectangle(btnDownBrush, this.GetFullScreenButtonRect(false)); 
             }
             else if (MouseHoverBtnFullScreen)
             {
-                fullStrip = FullScreened ? ResMgr.Table.HeaderNormalScreenBtnHover : ResMgr.Table.HeaderFullScreenBtnHover;
+                fullScreenImage = FullScreened ? ResMgr.Table.HeaderNormalScreenBtnHover : ResMgr.Table.HeaderFullScreenBtnHover;
                 e.Graphics.FillRectangle(btnHoverBrush, this.GetFullScreenButtonRect(false));
             }
             if (menu != null)
             {
-                e.Graphics.DrawImage(fullStrip, this.GetFullScreenButtonRect(true));
+                e.Graphics.DrawImage(fullScreenImage, this.GetFullScreenButtonRect(true));
             }
             var topRect = this.GetTopMostButtonRect(false);
             // As with full screen, the image set flips with TopMosted, matching the

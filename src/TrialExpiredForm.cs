@@ -71,12 +71,12 @@ namespace Zenvitor.AirPlayer
 
         private void btnRegister_Click(object sender, EventArgs e)
         {
-            var form_StaysOnTop = TopMost;
+            var topMosted = TopMost;
             TopMost = false;
 
             using (var form = new RegisterForm())
             {
-                form.FormClosed += (p, e2) => { TopMost = form_StaysOnTop; };
+                form.FormClosed += (s, args) => { TopMost = topMosted; };
 
                 if (form.ShowDialog() == DialogResult.OK)
                 {
