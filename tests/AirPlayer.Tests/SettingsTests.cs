@@ -13,7 +13,7 @@ using Zenvitor.CommUtilities;
 namespace Zenvitor.AirPlayer.Tests
 {
     /// <summary>
-    /// Settings, command line, language, Options, help pages, feedback and exit (issue 5).
+    /// Settings, command line, language, Options, help pages, feedback and exit.
     /// </summary>
     public class SettingsTests
     {
