@@ -13,7 +13,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.Windows.Forms;
-using Zenvitor.AirPlayer.BaseForms;
 using Zenvitor.AirPlayer.Controls;
 
 namespace Zenvitor.AirPlayer
