@@ -224,7 +224,7 @@ namespace Zenvitor.AirPlayer
                 System.Globalization.CultureInfo.InstalledUICulture.Name);
             Logger.InfoFormat("App: {0}, {1}.", App.CommonName, App.Version);
 
-            Logger.InfoFormat("CommandLine: " + Environment.CommandLine);
+            Logger.InfoFormat("CommandLine: {0}", Environment.CommandLine);
         }
 
         static void CheckProgramUnique()

@@ -28,11 +28,11 @@ namespace Zenvitor.AirPlayer.Tests
             }
         }
 
-        public AppProcess(string extraArgs = "", Action<ProcessStartInfo> setup = null, int port = 0)
+        public AppProcess(string extraArgs = "", Action<ProcessStartInfo> setup = null, int port = 0, string outFolderName = "out")
         {
             Root = Path.Combine(Path.GetTempPath(), "airplayer-test-" + Guid.NewGuid().ToString("N"));
             AppFolder = Path.Combine(Root, "app");
-            OutFolder = Path.Combine(Root, "out");
+            OutFolder = Path.Combine(Root, outFolderName);
             Directory.CreateDirectory(AppFolder);
             Port = port != 0 ? port : Desktop.FreePort();
             ProcessStartInfo psi = new ProcessStartInfo("mono", string.Format("Zenvitor.AirPlayer.exe -appFolder \"{0}\" -outFolder \"{1}\" {2}", AppFolder, OutFolder, extraArgs));
