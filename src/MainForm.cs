@@ -1149,7 +1149,7 @@ namespace Zenvitor.AirPlayer
             if (AutoStartRecWhenStopped)
             {
                 Logger.Info("Auto starting rec...");
-                StartRec();
+                SafeBeginInvokeCallback(StartRec);
                 return;
             }
             if (AppConfig.RecOpenFolderOnFinish && !RecordHelper.Recording && mi != null)

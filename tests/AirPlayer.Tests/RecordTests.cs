@@ -111,6 +111,36 @@ namespace Zenvitor.AirPlayer.Tests
             }
         }
 
+        [Fact]
+        public void AutoStartAfterARotatedRecordingWarnsTheTrialOnTheWindowsThread()
+        {
+            Zenvitor.CommUtilities.Lang.CurrentLanguageName = "English";
+            MainForm mainForm = Ui.Run(() =>
+            {
+                MainForm form = (MainForm)Activator.CreateInstance(typeof(MainForm), true);
+                IntPtr handle = form.Handle;
+                form.Mirroring = true;
+                typeof(MainForm).GetProperty("AutoStartRecWhenStopped", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(form, true);
+                return form;
+            });
+            List<bool> offTheWindowsThread = new List<bool>();
+            try
+            {
+                // The recording's own thread raises onCompleted, as Rec does once the file is done.
+                var seen = Ui.Answer(() => new Thread(() => Ui.Call(mainForm, "OnRecCompleted", "id", null)) { IsBackground = true }.Start(), f =>
+                {
+                    offTheWindowsThread.Add(f.InvokeRequired);
+                    f.BeginInvoke(new Action(f.Close));
+                }, 1);
+                Assert.StartsWith("Trial", Assert.Single(seen));
+                Assert.Equal(new[] { false }, offTheWindowsThread);
+            }
+            finally
+            {
+                Ui.Run(() => mainForm.Dispose());
+            }
+        }
+
         [Theory]
         [InlineData("High", 24, enumPriority.High)]
         [InlineData("Standard", 15, enumPriority.High)]
